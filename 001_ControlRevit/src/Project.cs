@@ -644,7 +644,7 @@ namespace ControlRevit
 
         //Global Parameter
         #region Create Global Parameter
-        public bool CreateGlobalParameter(Document doc, string parameterName, double value, ParameterType pType)
+        public bool CreateGlobalParameter(Document doc, string parameterName, double value, ForgeTypeId pType)
         {
             ISet<ElementId> elementIds = null;
             GlobalParameter elementParam = null;

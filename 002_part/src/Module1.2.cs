@@ -3,6 +3,7 @@ using Autodesk.Revit.Proxy.DB;
 using Autodesk.Revit.Proxy.DB.Analysis;
 using Autodesk.Revit.Proxy.DB.Lighting;
 using Autodesk.Revit.Proxy.Exceptions;
+using Autodesk.Revit.Proxy.Runtime;
 
 internal partial class Module1
 {

@@ -787,10 +787,8 @@ namespace ModelAutoPlacement
         private bool FamilyModel_Modify(string modelPath, AirConditionerSpec data, string savePath)
         {
             var bIsSuccess = false;
-            //コピー保存するファミリファイルを一時的に開く
-            Process.Start(modelPath);
-
-            modDoc = this.uiapp.ActiveUIDocument.Document;
+            //コピー保存するファミリファイルをRevitのセッションで一時的に開く
+            modDoc = this.uiapp.Application.OpenDocumentFile(modelPath);
             // The family document kept from the previous call is closed before the next one is
             // edited.
             if (this.pstDoc != null)//2回目からは前回のファイルを閉じる
@@ -858,10 +856,8 @@ namespace ModelAutoPlacement
         private bool FamilyModel_Modify(string modelPath, VentilationSpec data, string savePath)
         {
             var bIsSuccess = false;
-            //コピー保存するファミリファイルを一時的に開く
-            Process.Start(modelPath);
-
-            modDoc = this.uiapp.ActiveUIDocument.Document;
+            //コピー保存するファミリファイルをRevitのセッションで一時的に開く
+            modDoc = this.uiapp.Application.OpenDocumentFile(modelPath);
             if (this.pstDoc != null)//2回目からは前回のファイルを閉じる
             {
                 this.pstDoc.Close();

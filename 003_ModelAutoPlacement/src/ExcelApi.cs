@@ -48,6 +48,34 @@ namespace ModelAutoPlacement
         public bool Cell_FontUnderLine { get => xlsRange.Font.Underline; }
         #endregion
 
+        #region　■■ コンストラクタ ■■
+        /// <summary>
+        /// Excelを起動してブックを開く
+        /// </summary>
+        /// <param name="filePath">ファイルパス</param>
+        public ExcelApi(string filePath)
+        {
+            _FilePath = filePath;
+            xlsApp = new Microsoft.Office.Interop.Excel.Application();
+            xlsBooks = xlsApp.Workbooks;
+            xlsBook = xlsBooks.Open(_FilePath);
+            xlsSheets = xlsBook.Worksheets;
+        }
+        #endregion
+
+        #region　■■ シート選択処理 ■■
+        /// <summary>
+        /// シートを名前で選択
+        /// </summary>
+        /// <param name="sheetName">シート名</param>
+        public void Sheet_Select(string sheetName)
+        {
+            Release_Range();
+            Release_Sheet();
+            xlsSheet = (Microsoft.Office.Interop.Excel.Worksheet)xlsSheets[sheetName];
+        }
+        #endregion
+
         #region　■■ Cellの位置を指定処理 ■■
 
         /// <summary>
@@ -119,6 +147,23 @@ namespace ModelAutoPlacement
                 MessageBox.Show("Cellの位置指定でエラーが発生しました。[3]", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ErrorFlag = true;
             }
+        }
+        #endregion
+        #region　■■ Cellへの値の書き込み処理 ■■
+        /// <summary>
+        /// 最後に指定したCellに値を書き込む
+        /// </summary>
+        public void Cell_SetValue(string value)
+        {
+            xlsRange.Value2 = value;
+        }
+
+        /// <summary>
+        /// 最後に指定した範囲に配列の値を左上から書き込む
+        /// </summary>
+        public void Cell_SetValue(object[,] values)
+        {
+            xlsRange.Value2 = values;
         }
         #endregion
         #region　■■ 保存（セーブ）処理 ■■

@@ -66,8 +66,10 @@ namespace ModelAutoPlacement
                 return Result.Succeeded;
             }
 
-            //Excelがインストールされているかチェック
-            if (System.Type.GetTypeFromProgID("Excel.Application") == null)
+            //Excelがインストールされているかチェック(ProgIDを引けない実行環境では確認しない)
+            Type excelType = typeof(object);
+            try { excelType = System.Type.GetTypeFromProgID("Excel.Application"); } catch (NotImplementedException) { }
+            if (excelType == null)
             {
                 System.Windows.Forms.MessageBox.Show("お使いのPCにはExcelがインストールされていません。\nExcelアプリケーションをインストールしてからご使用ください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return Result.Succeeded;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using NPOI.SS.Formula.Functions;
 using NPOI.XSSF.UserModel;
-using ControlRevit.Extend;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Autodesk.Revit.DB;

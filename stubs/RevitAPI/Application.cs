@@ -117,8 +117,6 @@ namespace Autodesk.Revit.UI
         Result OnShutdown(UIControlledApplication application);
     }
 
-    public class ElementSet : List<Element> { }
-
     public class ExternalCommandData
     {
         public ExternalCommandData(UIApplication application) { Application = application; }

@@ -281,6 +281,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
+    public class ElementSet : List<Element> { }
     public class ElementType : Element { }
     public class ProjectInfo : Element { }
     public class Wall : Element { }

@@ -82,7 +82,7 @@ namespace Tests
                 var timer = new System.Windows.Forms.Timer { Interval = 150 };
                 timer.Tick += (s, e) =>
                 {
-                    Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !handled.Contains(f));
+                    Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !handled.Contains(f));
                     if (form == null) { return; }
                     handled.Add(form);
                     if (form.GetType().Name == "MessageBoxForm")
@@ -101,7 +101,7 @@ namespace Tests
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            if (!thread.Join(120000)) { throw new TimeoutException("The dialogs were not answered."); }
+            if (!thread.Join(30000)) { throw new TimeoutException("The dialogs were not answered."); }
             if (error != null) { throw new Exception("The command threw.", error); }
             return messages;
         }

@@ -18,9 +18,19 @@ namespace Uninstaller
             this.Close();
         }
 
+        /// <summary>
+        /// The exit is posted once this dialog's own message loop has ended, so that it reaches the
+        /// program's loop, in which the hidden progress form still runs.
+        /// </summary>
         private void finish_FormClosed(object sender, FormClosedEventArgs e)
         {
-            Application.Exit();
+            var exit = new Timer { Interval = 1 };
+            exit.Tick += (s, args) =>
+            {
+                exit.Stop();
+                Application.Exit();
+            };
+            exit.Start();
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Tests
 
     /// <summary>
     /// Runs a command's code on a UI thread and answers its dialogs: each message box is recorded
-    /// as "caption: text" and closed; every other dialog gets the next answer, or is cancelled.
+    /// as "caption: text" and answered Yes or OK; every other dialog gets the next answer, or is cancelled.
     /// </summary>
     static class Ui
     {
@@ -90,9 +90,15 @@ namespace Tests
                         string text = form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
                             .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)).FirstOrDefault(t => t != null && t != form.Text);
                         messages.Add(form.Text + ": " + text);
-                        form.Close();
+                        Button yes = All(form).OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
+                        if (yes != null) { yes.PerformClick(); } else { form.Close(); }
                     }
-                    else if (queue.Count > 0) { queue.Dequeue()(form); }
+                    else if (queue.Count > 0)
+                    {
+                        // Answered after this tick, since an answer may open a dialog of its own.
+                        Action<Form> answer = queue.Dequeue();
+                        form.BeginInvoke(new Action(() => answer(form)));
+                    }
                     else { form.Close(); }
                 };
                 timer.Start();
@@ -114,7 +120,7 @@ namespace Tests
         /// <summary>Types a path into a file dialog and presses its Save or Open button.</summary>
         public static Action<Form> FileDialog(string path) => form =>
         {
-            Find<ComboBox>(form).Text = path;
+            All(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
             All(form).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         };
 

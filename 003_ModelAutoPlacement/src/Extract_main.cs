@@ -156,9 +156,9 @@ namespace ModelAutoPlacement
             double num = (double)-9.9999999E+06;
 
             input = Regex.Replace(input, @"^([0-9\.\-]+).*$", @"$1");
-            if (double.TryParse(input, out num) == true)
+            if (double.TryParse(input, out double parsed) == true)
             {
-                num = Math.Round(num, digits, MidpointRounding.AwayFromZero);
+                num = Math.Round(parsed, digits, MidpointRounding.AwayFromZero);
             }
 
             return (num);

@@ -251,8 +251,6 @@ namespace Autodesk.Revit.DB
             }
         }
         public Parameter this[string name] => items[name];
-        public bool Contains(string name) => items.ContainsKey(name);
-        public int Size => items.Count;
         public IEnumerator<Parameter> GetEnumerator() => items.Values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -377,7 +375,6 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfCategory(BuiltInCategory category) => Where(new ElementCategoryFilter(category).Passes);
         public FilteredElementCollector OfClass(Type type) => Where(type.IsInstanceOfType);
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
-        public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
         public IList<Element> ToElements() => this.ToList();
         public Element FirstElement() => this.FirstOrDefault();
         public IEnumerator<Element> GetEnumerator() => doc.Elements.Where(e => filters.All(f => f(e))).ToList().GetEnumerator();
@@ -399,12 +396,11 @@ namespace Autodesk.Revit.DB
         readonly Document doc;
         string name;
         internal readonly List<Action> Undo = new List<Action>();
-        FailureHandlingOptions options = new FailureHandlingOptions();
+        readonly FailureHandlingOptions options = new FailureHandlingOptions();
 
         public Transaction(Document document) { doc = document; }
         public Transaction(Document document, string name) { doc = document; this.name = name; }
         public TransactionStatus Status { get; private set; } = TransactionStatus.Uninitialized;
-        public string GetName() => name;
 
         public TransactionStatus Start(string name) { this.name = name; return Start(); }
         public TransactionStatus Start()
@@ -433,7 +429,6 @@ namespace Autodesk.Revit.DB
             return Status = TransactionStatus.RolledBack;
         }
         public FailureHandlingOptions GetFailureHandlingOptions() => options;
-        public void SetFailureHandlingOptions(FailureHandlingOptions value) { options = value; }
         void EnsureStarted()
         {
             if (Status != TransactionStatus.Started) { throw new InvalidOperationException("The transaction has not been started."); }

@@ -70,7 +70,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Cancel_an_output_held_open_and_an_unsaved_project_each_show_their_message()
+        public void Cancel_an_output_held_open_an_unsaved_project_and_a_missing_config_each_show_their_message()
         {
             UIApplication uiapp = Files.Host("p.rvt", Project);
             Assert.Equal(new[] { "情報: キャンセルしました。" }, Run(uiapp, Ui.Click("Cancel")));
@@ -80,6 +80,9 @@ namespace Tests
                 Assert.Equal("エラー: パラメータ出力ファイルを開いているため、パラメータ抜き出し処理に失敗しました。", Run(uiapp, Ui.FileDialog(output)).Last());
             }
             Assert.StartsWith("エラー: 開いているファイルの種類を判別できませんでした。", Run(Files.Host("unsaved", Project))[0]);
+            File.Delete(Path.Combine(Path.GetDirectoryName(typeof(App).Assembly.Location), "ModelAutoPlacementTool.config"));
+            Assert.Equal(new[] { "エラー: ModelAutoPlacementTool.configが存在しません。" }, Run(uiapp));
+            Files.AddinRoot();
         }
 
         [Fact]

@@ -24,16 +24,7 @@ namespace Tests
             Ui.Click("OK")(form);
         };
 
-        static (Result, List<string>) Run(UIApplication uiapp, params Action<Form>[] answers)
-        {
-            Result result = Result.Failed;
-            List<string> messages = Ui.Run(() =>
-            {
-                string message = "";
-                result = new AddParameter().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
-            }, answers);
-            return (result, messages);
-        }
+        static (Result, List<string>) Run(UIApplication uiapp, params Action<Form>[] answers) => Ui.Execute(new AddParameter(), uiapp, answers);
 
         static double Frequency(Document doc) =>
             ((DoubleParameterValue)((GlobalParameter)doc.GetElement(GlobalParametersManager.FindByName(doc, "周波数"))).GetValue()).Value;

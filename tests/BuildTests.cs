@@ -54,16 +54,7 @@ namespace Tests
             Files.Space("s-102", "102", 40, 10, $"<Parameter name='天井高_長さ' storage='Double' spec='length' guid='{Height}' value='{Ft(2500)}' />"),
             Files.Space("s-103", "103", 70, 10)));
 
-        static (Result, List<string>) Run(UIApplication uiapp, params Action<Form>[] answers)
-        {
-            Result result = Result.Failed;
-            List<string> messages = Ui.Run(() =>
-            {
-                string message = "";
-                result = new Build_main().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
-            }, answers);
-            return (result, messages);
-        }
+        static (Result, List<string>) Run(UIApplication uiapp, params Action<Form>[] answers) => Ui.Execute(new Build_main(), uiapp, answers);
 
         static Action<Form> Choose(int[] ac, int generic, int[] vent) => form =>
         {

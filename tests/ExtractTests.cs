@@ -42,11 +42,12 @@ namespace Tests
                 P("建物名", "String", "本社ビル", null, Guid.NewGuid().ToString()) + P("計画地住所", "String", "東京都") + P("申請者名", "String", "山田", null, "4e24c6fa-4d6d-4359-9297-913313ea2d0a") +
                 P("申請者住所", "String", "大阪府", null, "63a6c41f-cc98-4cdc-9163-38eb0ec73e23") + P("延床面積", "Double", SqFt(1234.56), "area", "2e0f4b6c-323f-47da-9698-2a375a150222") + "</Element>");
 
-        static List<string> Run(UIApplication uiapp, params Action<Form>[] answers) => Ui.Run(() =>
+        static List<string> Run(UIApplication uiapp, params Action<Form>[] answers)
         {
-            string message = "";
-            Assert.Equal(Result.Succeeded, new Extract_main().Execute(new ExternalCommandData(uiapp), ref message, new Autodesk.Revit.DB.ElementSet()));
-        }, answers);
+            var (result, messages) = Ui.Execute(new Extract_main(), uiapp, answers);
+            Assert.Equal(Result.Succeeded, result);
+            return messages;
+        }
 
         static string Cell(ISheet sheet, int row, int col) => sheet.GetRow(row)?.GetCell(col)?.ToString() ?? "";
 

@@ -112,6 +112,18 @@ namespace Tests
             return messages;
         }
 
+        /// <summary>Runs a command the way the host does, answering its dialogs.</summary>
+        public static (Result, List<string>) Execute(IExternalCommand command, UIApplication uiapp, params Action<Form>[] answers)
+        {
+            Result result = Result.Failed;
+            List<string> messages = Run(() =>
+            {
+                string message = "";
+                result = command.Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
+            }, answers);
+            return (result, messages);
+        }
+
         public static T Find<T>(Control parent, string name = null) where T : Control =>
             All(parent).OfType<T>().First(c => name == null || c.Name == name || c.Text == name);
 

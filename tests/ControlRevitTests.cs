@@ -21,6 +21,7 @@ namespace Tests
   <Parameter name='製品質量' storage='Double' />
   <Parameter name='台数' storage='Integer' />
   <Parameter name='記号' storage='String' instance='true' />
+  <Parameter name='高さ' storage='Double' unit='mm' instance='true' />
   <Type name='AB-1'><Value name='モデル' value='A' /></Type>
   <Type name='CD-2' /><Type name='EF-3' />
   <ReferencePlane name='Left' x='-1' y='0' z='0' /><ReferencePlane name='Top' x='0' y='0' z='2' />
@@ -62,6 +63,8 @@ namespace Tests
             Assert.Equal(5, At(named).Y);
             Assert.Equal(9, At(rot).Z);
             Assert.Null(fam.CreateInstance(doc, null, XYZ.Zero));
+            Assert.Null(prj.CreateInstance(doc, family, "ZZ", XYZ.Zero));
+            Assert.IsType<ArgumentException>(prj.ErrorMessage);
         }
 
         [Fact]
@@ -79,7 +82,7 @@ namespace Tests
         [Theory]
         [InlineData("幅", "304.8", 1.0)]
         [InlineData("冷房能力", "2", 21527.82)]
-        [InlineData("消費電力", "2", 21527.82)]
+        [InlineData("消費電力", "2", 21.52782)]
         [InlineData("電圧", "100", 1076.391)]
         [InlineData("風量", "1000", 9.80963)]
         [InlineData("製品質量", "12.5", 12.5)]
@@ -128,6 +131,7 @@ namespace Tests
             Assert.Equal("B", fi.Symbol.LookupParameter("モデル").AsString());
             Assert.False(prj.ChangeTypeParameter(doc, fi, "無い", "B"));
             Assert.Throws<KeyNotFoundException>(() => prj.ChangeInstanceParameter(doc, fi, "無い", "x"));
+            Assert.False(prj.ChangeInstanceParameter(doc, fi, "高さ", "1"));
 
             Assert.Equal(-5, prj.CreatePointLoad(doc, new XYZ(1, 2, 3), new XYZ(0, 0, -5)).ForceVector.Z);
             Assert.Equal(new[] { fi.Id }, prj.CreateGroup(doc, doc.Create, new[] { fi.Id }).GetMemberIds());
@@ -157,6 +161,7 @@ namespace Tests
             Assert.True(prj.SetProjectInfoItem(doc, "建物名", "B"));
             Assert.Equal("B", doc.ProjectInformation.LookupParameter("建物名").AsString());
             Assert.Equal(100, doc.ProjectInformation.get_Parameter(new Guid("2e0f4b6c-323f-47da-9698-2a375a150222")).AsDouble());
+            Assert.False(prj.SetProjectInfoItem(doc, "延床面積", "5"));
             // A second creation goes through the existing binding.
             Assert.True(prj.CreateProjectInfoItem(doc, "建物名", "C", BuiltInParameterGroup.PG_DATA, BuiltInCategory.OST_ProjectInformation, Shared));
             Assert.Equal(2, doc.ParameterBindings.Size);
@@ -194,6 +199,9 @@ namespace Tests
             var g = (GlobalParameter)doc.GetElement(GlobalParametersManager.FindByName(doc, "周波数"));
             Assert.Equal(60, ((DoubleParameterValue)g.GetValue()).Value);
             Assert.Single(GlobalParametersManager.GetAllGlobalParameters(doc));
+            Assert.True(prj.CreateGlobalParameter(doc, "電圧", 200, spec));
+            Assert.True(prj.CreateSpaceParameter(doc, "相", 3, ParameterType.Number));
+            Assert.Equal(new[] { "周波数", "電圧", "相" }, GlobalParametersManager.GetAllGlobalParameters(doc).Select(id => doc.GetElement(id).Name));
             Assert.False(prj.CreateGlobalParameter(doc.Application.OpenDocumentFile(familyPath), "周波数", 50, spec));
             Assert.IsType<NullReferenceException>(prj.ErrorMessage);
         }

@@ -314,7 +314,7 @@ namespace ControlRevit
                         }
                         else if (parameter.GetUnitTypeId() == UnitTypeId.Watts)
                         {
-                            manager.Set(parameter, Double.Parse(value) * 10.76391 * 1000);
+                            manager.Set(parameter, Double.Parse(value) * 10.76391);
                         }
                         else if (parameter.GetUnitTypeId() == UnitTypeId.Volts)
                         {

@@ -112,6 +112,10 @@ namespace ControlRevit
                     fs = family.Document.GetElement(id) as FamilySymbol;
                     if (fs.Name.Contains(symbol_name)) { break; }
                 }
+                if (!fs.Name.Contains(symbol_name))
+                {
+                    throw new ArgumentException("No family type name contains " + symbol_name + ".");
+                }
             }
             catch (Exception ex)
             {
@@ -230,9 +234,8 @@ namespace ControlRevit
                 try
                 {
                     trans.Start();
-                    NowParameter.Set(value);
+                    flag = NowParameter.Set(value);
                     trans.Commit();
-                    flag = true;
                 }
                 catch (Exception ex)
                 {
@@ -357,9 +360,8 @@ namespace ControlRevit
                     try
                     {
                         trans.Start();
-                        paramter.Set(value);
+                        flag = paramter.Set(value);
                         trans.Commit();
-                        flag = true;
                     }
                     catch (Exception ex)
                     {
@@ -369,8 +371,9 @@ namespace ControlRevit
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ErrorMessage = ex;
                 flag = false;
             }
 
@@ -660,8 +663,9 @@ namespace ControlRevit
                     trans.Start();
 
                     // elementIds stays null when global parameters are not allowed, and this line
-                    // then throws into the catch, which returns false.
-                    if (elementIds.Count > 0)
+                    // then throws into the catch, which returns false. A parameter of this name is
+                    // set where one exists, and created otherwise.
+                    if (elementIds.Count > 0 && GlobalParametersManager.FindByName(doc, parameterName) != ElementId.InvalidElementId)
                     {
                         foreach (ElementId element in elementIds)
                         {
@@ -711,7 +715,7 @@ namespace ControlRevit
                 {
                     trans.Start();
 
-                    if (elementIds.Count > 0)
+                    if (elementIds.Count > 0 && GlobalParametersManager.FindByName(doc, parameterName) != ElementId.InvalidElementId)
                     {
                         foreach (ElementId element in elementIds)
                         {

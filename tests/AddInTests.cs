@@ -73,7 +73,7 @@ namespace Tests
         public void ExcelApi_addresses_cells_from_zero_and_writes_values_and_arrays()
         {
             string path = Path.Combine(Files.AddinRoot(), "resource", "OutputTemplate.xlsm");
-            bool badAddress = false;
+            bool badAddress = false, underline = true;
             List<string> messages = Ui.Run(() =>
             {
                 var array = new ExcelApi(path);
@@ -84,6 +84,7 @@ namespace Tests
                 var cell = new ExcelApi(path);
                 cell.Sheet_Select("建物情報");
                 cell.Cell_SetRange(27, 4);
+                underline = cell.Cell_FontUnderLine;
                 cell.Cell_SetValue("x");
                 cell.Save_Book();
                 var bad = new ExcelApi(path);
@@ -92,6 +93,7 @@ namespace Tests
                 badAddress = bad.ErrorFlag;
             });
             Assert.True(badAddress);
+            Assert.False(underline);
             Assert.Equal(new[] { "エラー: Cellの位置指定でエラーが発生しました。[1]" }, messages);
             IWorkbook book = WorkbookFactory.Create(path);
             Assert.Equal("x", book.GetSheet("建物情報").GetRow(4).GetCell(27).StringCellValue);

@@ -56,11 +56,11 @@ namespace Tests
 
         static (Result, List<string>) Run(UIApplication uiapp, params Action<Form>[] answers) => Ui.Execute(new Build_main(), uiapp, answers);
 
-        static Action<Form> Choose(int[] ac, int generic, int[] vent) => form =>
+        static Action<Form> Choose(int[] ac, int[] generic, int[] vent) => form =>
         {
             DataGridView acGrid = Ui.Find<DataGridView>(form, "dataGridViewAC"), ventGrid = Ui.Find<DataGridView>(form, "dataGridViewVent");
             foreach (int i in ac) { acGrid.Rows[i].Cells[0].Value = true; }
-            acGrid.Rows[generic].Cells[1].Value = true;
+            foreach (int i in generic) { acGrid.Rows[i].Cells[1].Value = true; }
             foreach (int i in vent) { ventGrid.Rows[i].Cells[0].Value = true; }
             Ui.Click("OK")(form);
         };
@@ -94,7 +94,7 @@ namespace Tests
 
             UIApplication uiapp = Project();
             Document doc = uiapp.ActiveUIDocument.Document;
-            var (result, messages) = Run(uiapp, Ui.FileDialog(workbook), Choose(new[] { 0, 1, 2, 3 }, 2, new[] { 0 }));
+            var (result, messages) = Run(uiapp, Ui.FileDialog(workbook), Choose(new[] { 0, 1, 2, 3 }, new[] { 2, 3 }, new[] { 0 }));
             Assert.Equal(Result.Succeeded, result);
             Assert.Equal(new[] { "完了: MEL-BIMからの読み込みが完了しました。" }, messages);
             Assert.Equal("1F", uiapp.ActiveUIDocument.ActiveView.Name);
@@ -112,7 +112,11 @@ namespace Tests
 
             FamilyInstance generic = placed["XYZ100"].Single();
             Assert.Equal("XYZ100", generic.Symbol.Name);
-            Near(70, 10, 0, ((LocationPoint)generic.Location).Point);
+            Near(70 + 1600 / 304.8, 10, 0, ((LocationPoint)generic.Location).Point);
+            // A second generic row in the same run gets its own filled-in copy.
+            Assert.Equal("NOPE-1", placed["NOPE-1"].Single().Symbol.Name);
+            Near(70 - 1600 / 304.8, 10, 0, ((LocationPoint)placed["NOPE-1"].Single().Location).Point);
+            Assert.Empty(Utils.GetInstance().GetGenericBimFileList("天井", "室内機", "無い"));
             Document saved = doc.Application.OpenDocumentFile(Path.Combine(root, "tmp", "XYZ100.rfa"));
             FamilyType type = saved.FamilyManager.Types.Single();
             Assert.Equal("XYZ100", type.Name);
@@ -127,7 +131,7 @@ namespace Tests
             Assert.Equal("V-1", vent[2].LookupParameter("系統").AsString());
             Assert.Null(vent[2].LookupParameter("記号").AsString());
 
-            Assert.Equal(7, placed.Sum(g => g.Count()));
+            Assert.Equal(8, placed.Sum(g => g.Count()));
             Assert.Equal("ReloadCurrentModel", uiapp.PostedCommand.Name);
         }
 
@@ -169,7 +173,15 @@ namespace Tests
             Assert.Equal(new[] { "AC-1:ABC:2", "AC-2:DEF:1" }, read.airConInfo.Select(a => $"{a.Symbol}:{a.ModelName}:{a.Units}"));
             Assert.Equal("床置", read.ventInfo.Single().Category3);
 
-            var nineInARow = new ReadResult(Workbook(("空調", new[] { new[] { "記号" }, Enumerable.Repeat("x", 9).ToArray(), Enumerable.Repeat("y", 9).ToArray() })));
+            // A second sheet of each kind adds its columns to the first sheet's records, row by row.
+            var twoEach = new ReadResult(Workbook(
+                ("空調1", new[] { new[] { "記号" }, new[] { "AC-1" }, new[] { "AC-2" } }), ("空調2", new[] { new[] { "台数" }, new[] { "1" }, new[] { "2" } }),
+                ("換気1", new[] { new[] { "系統" }, new[] { "V-1" }, new[] { "V-2" } }), ("換気2", new[] { new[] { "分類3" }, new[] { "床置" }, new[] { "天井" } })));
+            Assert.True(twoEach.ReadFile());
+            Assert.Equal(new[] { "AC-1:1", "AC-2:2" }, twoEach.airConInfo.Select(a => $"{a.Symbol}:{a.Units}"));
+            Assert.Equal(new[] { "V-1:床置", "V-2:天井" }, twoEach.ventInfo.Select(v => $"{v.Family}:{v.Category3}"));
+
+            var nineInARow = new ReadResult(Workbook(("空調", new[] { new[] { "記号" }, Enumerable.Repeat("x", 10).ToArray(), Enumerable.Repeat("y", 10).ToArray() })));
             Assert.True(nineInARow.ReadFile());
             Assert.NotNull(nineInARow.ErrorMessage);
             Assert.Equal(2, nineInARow.airConInfo.Count);

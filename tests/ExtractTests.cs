@@ -71,6 +71,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Blank_project_information_leaves_its_cells_blank()
+        {
+            string blank = Files.Project().Replace("<Element class=\"ProjectInfo\" name=\"Project Information\" />", "<Element class='ProjectInfo' name='PI'>" +
+                "<Parameter name='建物名' storage='String' /><Parameter name='計画地住所' storage='String' /><Parameter name='申請者住所' storage='String' guid='63a6c41f-cc98-4cdc-9163-38eb0ec73e23' /></Element>");
+            Assert.Equal(new[] { "情報: パラメータ抜き出し処理が完了しました。" }, Run(Files.Host("p.rvt", blank), Ui.FileDialog(output)));
+            ISheet building = WorkbookFactory.Create(output).GetSheet("建物情報");
+            Assert.Equal(new[] { "", "", "", "" }, new[] { 1, 2, 3, 4 }.Select(r => Cell(building, r, 2)));
+        }
+
+        [Fact]
         public void Cancel_an_output_held_open_an_unsaved_project_and_a_missing_config_each_show_their_message()
         {
             UIApplication uiapp = Files.Host("p.rvt", Project);

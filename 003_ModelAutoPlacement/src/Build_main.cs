@@ -123,7 +123,7 @@ namespace ModelAutoPlacement
                             if (!prjCtrl.SwitchViewPlan(uidoc, prjDoc))
                             {
                                 MessageBox.Show("ビューの切換に失敗しました。\r\n機器配置のためのビューが作成されているかご確認ください。", "RevitAPIオペレーションエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                                logger.Error(readResult.ErrorMessage);
+                                logger.Error(prjCtrl.ErrorMessage);
                                 return Result.Failed;
                             }
 
@@ -149,7 +149,10 @@ namespace ModelAutoPlacement
                                     // The template is filled with this row's values and saved
                                     // under tmp as ModelName.rfa. The placement then uses that
                                     // saved copy and not the template.
-                                    FamilyModel_Modify(filepath, readResult.airConInfo[form.list_CreateNoAC[i]], Path.Combine(AppConfig.GetInstance().RootFolder, "tmp", readResult.airConInfo[form.list_CreateNoAC[i]].ModelName + ".rfa"));
+                                    if (!FamilyModel_Modify(filepath, readResult.airConInfo[form.list_CreateNoAC[i]], Path.Combine(AppConfig.GetInstance().RootFolder, "tmp", readResult.airConInfo[form.list_CreateNoAC[i]].ModelName + ".rfa")))
+                                    {
+                                        continue;//保存できない時は次のデータ
+                                    }
                                     filepath = Path.Combine(AppConfig.GetInstance().RootFolder, "tmp", readResult.airConInfo[form.list_CreateNoAC[i]].ModelName + ".rfa");
                                 }
                                 else
@@ -229,7 +232,10 @@ namespace ModelAutoPlacement
                                     {
                                         continue;//見つからない時は次のデータ
                                     }
-                                    FamilyModel_Modify(filepath, readResult.ventInfo[form.list_CreateNoVent[i]], Path.Combine(AppConfig.GetInstance().RootFolder, "tmp", readResult.ventInfo[form.list_CreateNoVent[i]].ModelName + ".rfa"));
+                                    if (!FamilyModel_Modify(filepath, readResult.ventInfo[form.list_CreateNoVent[i]], Path.Combine(AppConfig.GetInstance().RootFolder, "tmp", readResult.ventInfo[form.list_CreateNoVent[i]].ModelName + ".rfa")))
+                                    {
+                                        continue;//保存できない時は次のデータ
+                                    }
                                     filepath = Path.Combine(AppConfig.GetInstance().RootFolder, "tmp", readResult.ventInfo[form.list_CreateNoVent[i]].ModelName + ".rfa");
                                 }
                                 else
@@ -833,9 +839,9 @@ namespace ModelAutoPlacement
             saveAsOptions.OverwriteExistingFile = true;
             try
             {
-                // A failed save is caught and recorded only in the local flag. The method always
-                // returns true.
+                // A failed save makes the method return false.
                 modDoc.SaveAs(savePath, saveAsOptions);
+                bIsSuccess = true;
             }
             catch
             {
@@ -848,7 +854,7 @@ namespace ModelAutoPlacement
 
             //2回目のときに、ファイルを閉じるために保持する
             pstDoc = modDoc;
-            return true;
+            return bIsSuccess;
         }
         /// <summary>
         /// Ventilation counterpart; it uses WriteNames2 as the parameter map.
@@ -901,6 +907,7 @@ namespace ModelAutoPlacement
             try
             {
                 modDoc.SaveAs(savePath, saveAsOptions);
+                bIsSuccess = true;
             }
             catch
             {
@@ -913,7 +920,7 @@ namespace ModelAutoPlacement
 
             //2回目のときに、ファイルを閉じるために保持する
             pstDoc = modDoc;
-            return true;
+            return bIsSuccess;
         }
     }
 }

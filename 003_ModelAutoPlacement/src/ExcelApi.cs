@@ -45,7 +45,7 @@ namespace ModelAutoPlacement
         /// <summary>
         /// Cellのフォントに下線がついているかどうかを得る
         /// </summary>
-        public bool Cell_FontUnderLine { get => xlsRange.Font.Underline; }
+        public bool Cell_FontUnderLine { get => xlsRange.Font.Underline != (int)XlUnderlineStyle.xlUnderlineStyleNone; }
         #endregion
 
         #region　■■ コンストラクタ ■■

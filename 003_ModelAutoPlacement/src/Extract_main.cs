@@ -362,7 +362,7 @@ namespace ModelAutoPlacement
             p = pInfo.LookupParameter("計画地住所");
             if (p != null)
             {
-                buildingAddress = p.AsString();
+                buildingAddress = p.AsString() ?? "";
                 if (buildingAddress.Length > 60)
                 {
                     buildingAddress = buildingAddress.Substring(0, 60);
@@ -384,7 +384,7 @@ namespace ModelAutoPlacement
             p = pInfo.get_Parameter(g);
             if (p != null)
             {
-                applicantAddress = p.AsString();
+                applicantAddress = p.AsString() ?? "";
                 if (applicantAddress.Length > 40)
                 {
                     applicantAddress = applicantAddress.Substring(0, 40);
@@ -793,9 +793,9 @@ namespace ModelAutoPlacement
             p = pInfo.LookupParameter("建物名");
             if (p != null)
             {
-                // No null check here, unlike the Excel path. A blank building name therefore does
-                // not stop this branch.
-                buildingName = p.AsString();
+                // Unlike the Excel path, a blank building name does not stop this branch; its cell
+                // is left as it is.
+                buildingName = p.AsString() ?? "";
                 if (buildingName.Length > 60)
                 {
                     buildingName = buildingName.Substring(0, 60);
@@ -806,7 +806,7 @@ namespace ModelAutoPlacement
             p = pInfo.LookupParameter("計画地住所");
             if (p != null)
             {
-                buildingAddress = p.AsString();
+                buildingAddress = p.AsString() ?? "";
                 if (buildingAddress.Length > 60)
                 {
                     buildingAddress = buildingAddress.Substring(0, 60);
@@ -828,7 +828,7 @@ namespace ModelAutoPlacement
             p = pInfo.get_Parameter(g);
             if (p != null)
             {
-                applicantAddress = p.AsString();
+                applicantAddress = p.AsString() ?? "";
                 if (applicantAddress.Length > 40)
                 {
                     applicantAddress = applicantAddress.Substring(0, 40);

@@ -303,7 +303,11 @@ namespace ModelAutoPlacement
         /// </summary>
         public bool ReadFile()
         {
-            IWorkbook book = WorkbookFactory.Create(new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            IWorkbook book;
+            using (var stream = new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                book = WorkbookFactory.Create(stream);
+            }
             for (int i = 0; i < book.NumberOfSheets; i++)
             {
                 // The sheet-name checks below are tested in order. A name containing both 空調 and
@@ -328,16 +332,16 @@ namespace ModelAutoPlacement
                         AirConditionerSpec data_row = new AirConditionerSpec();
                         // The target index is j - count_nonnow. If a record already exists there,
                         // from an earlier 空調 sheet, it is reused so this sheet's columns are
-                        // merged into it. For example, at j = 2 with only row 0 skipped, the index
-                        // is 1.
+                        // merged into it. For example, at j = 2 with rows 0 and 1 counted, the
+                        // index is 0.
                         if (airConInfo.Count > (j - count_nonnow))
                         {
                             data_row = airConInfo[j - count_nonnow];
                         }
 
                         IRow row = sheet?.GetRow(j);
-                        // Row 0 and missing rows both increase count_nonnow. A missing data row
-                        // therefore shifts later rows down instead of leaving a gap.
+                        // Row 0, the header row and missing rows increase count_nonnow. A missing
+                        // data row therefore shifts later rows down instead of leaving a gap.
                         if (j == 0)
                         {
                             count_nonnow++;
@@ -348,10 +352,8 @@ namespace ModelAutoPlacement
                         }
                         else
                         {
-                            // The loop runs to LastCellNum inclusive, so the header list gains a
-                            // trailing entry, and a data row can reach one index further than its
-                            // last cell.
-                            for (int k = 0; k <= row.LastCellNum; k++)
+                            // LastCellNum is one past the row's last cell.
+                            for (int k = 0; k < row.LastCellNum; k++)
                             {
                                 ICell col = row?.GetCell(k);
                                 // Row 1 is taken as the header row. It is recorded by position, so
@@ -416,6 +418,10 @@ namespace ModelAutoPlacement
                                     airConInfo.Add(data_row);
                                 }
                             }
+                            else
+                            {
+                                count_nonnow++;
+                            }
                         }
                     }
                 }
@@ -428,21 +434,23 @@ namespace ModelAutoPlacement
                     {
                         // ventInfoのインデックスはデータ1行目からスタートとする
                         VentilationSpec data_row = new VentilationSpec();
-                        // In this branch count_nonnow is never increased, so the reuse index is
-                        // simply j. For example, row 2 of a second 換気 sheet merges into
-                        // ventInfo[2].
+                        // As above, row 2 of a second 換気 sheet merges into ventInfo[0].
                         if (ventInfo.Count > (j - count_nonnow))
                         {
                             data_row = ventInfo[j - count_nonnow];
                         }
                         IRow row = sheet?.GetRow(j);
-                        // Row 0 and missing rows are skipped without shifting the index. Because
-                        // new records are appended, skipped rows still leave no gap in ventInfo.
+                        // Row 0, the header row and missing rows are counted as in the
+                        // air-conditioner branch.
+                        if (j <= 1 || row == null)
+                        {
+                            count_nonnow++;
+                        }
                         if (j != 0)
                         {
                             if (row != null)
                             {
-                                for (int k = 0; k <= row.LastCellNum; k++)
+                                for (int k = 0; k < row.LastCellNum; k++)
                                 {
                                     ICell col = row?.GetCell(k);
                                     if (j == 1)

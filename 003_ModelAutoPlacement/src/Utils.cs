@@ -133,6 +133,11 @@ namespace ModelAutoPlacement
                 }
             }
 
+            // No matching row means no generic model.
+            if (rfa_name == "")
+            {
+                return new List<string>();
+            }
             // Only the name from column 3, without its extension, is used, wrapped in wildcards.
             return Directory.EnumerateFiles(AppConfig.GetInstance().RootFolder + GENERIC_MODEL_PATH, "*" + Path.GetFileNameWithoutExtension(rfa_name) + "*.rfa", SearchOption.AllDirectories);
         }

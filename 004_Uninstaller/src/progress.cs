@@ -89,7 +89,7 @@ namespace Uninstaller
             dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.FileVersionInfo.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.Process.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.StackTrace.dll" ));
-            dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.TextWriterTraceListener.dl" ));
+            dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.TextWriterTraceListener.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.Tools.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.TraceSource.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Diagnostics.Tracing.dll" ));
@@ -139,7 +139,7 @@ namespace Uninstaller
             dependent_library.Add(Path.Combine(targetPath, "System.Runtime.Extensions.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Runtime.Handles.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Runtime.InteropServices.dll" ));
-            dependent_library.Add(Path.Combine(targetPath, "System.Runtime.InteropServices.RuntimeInformation.dl" ));
+            dependent_library.Add(Path.Combine(targetPath, "System.Runtime.InteropServices.RuntimeInformation.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Runtime.Numerics.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Runtime.Serialization.Formatters.dll" ));
             dependent_library.Add(Path.Combine(targetPath, "System.Runtime.Serialization.Json.dll" ));
@@ -179,8 +179,9 @@ namespace Uninstaller
             // name.
             progressBar1.Maximum += dependent_library.Count;
 
-            // The first exception stops the remaining deletions in this list. The install folder
-            // phase below still runs.
+            // A file that can't be deleted is kept in this list for the user, and the remaining
+            // deletions go on.
+            List<string> undeletedEntries = new List<string>();
             try
             {
                 foreach (string dependentStr in dependent_library)
@@ -191,7 +192,14 @@ namespace Uninstaller
                         // Forces a repaint now, because the UI thread is busy here and no paint
                         // messages are processed until the handler returns.
                         label2.Update();
-                        File.Delete(dependentStr);
+                        try
+                        {
+                            File.Delete(dependentStr);
+                        }
+                        catch (Exception)
+                        {
+                            undeletedEntries.Add(dependentStr);
+                        }
                     }
                     // The bar advances for every listed name, even when the file is absent, so
                     // this phase always uses up exactly dependent_library.Count steps if no
@@ -205,8 +213,6 @@ namespace Uninstaller
             }
 
             List<string> dstFileEntries = new List<string>();
-            // Any exception skips the rest of both the file and folder deletions, and control goes
-            // straight on to the completion screen.
             try
             {
                 // Each entry advances the bar exactly once: files in this loop, everything else in
@@ -218,7 +224,14 @@ namespace Uninstaller
                     {
                         label2.Text = dstPath + "を削除中";
                         label2.Update();
-                        File.Delete(dstPath);
+                        try
+                        {
+                            File.Delete(dstPath);
+                        }
+                        catch (Exception)
+                        {
+                            undeletedEntries.Add(dstPath);
+                        }
                         progressBar1.Value++;
                     }
                     else
@@ -236,10 +249,17 @@ namespace Uninstaller
                 foreach (string dstPath in dstFileEntries)
                 {
                     // The check skips entries that no longer exist. A folder that still holds
-                    // something throws here, and that ends the rest of this phase.
+                    // something throws here and is kept in the list, like a file.
                     if (Directory.Exists(dstPath))
                     {
-                        Directory.Delete(dstPath);
+                        try
+                        {
+                            Directory.Delete(dstPath);
+                        }
+                        catch (Exception)
+                        {
+                            undeletedEntries.Add(dstPath);
+                        }
                     }
                     progressBar1.Value++;
                 }
@@ -247,6 +267,10 @@ namespace Uninstaller
             catch (Exception)
             {
 
+            }
+            if (undeletedEntries.Count > 0)
+            {
+                MessageBox.Show("次のファイルとフォルダを削除できませんでした。\r\n" + string.Join("\r\n", undeletedEntries), "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             var finish = new finish();
             // Hiding first leaves only the completion screen visible. ShowDialog then blocks this

@@ -125,6 +125,29 @@ namespace Microsoft.Office.Interop.Excel
         internal Font(IFont font) { this.font = font; }
         public bool Bold => font.IsBold;
         public bool Italic => font.IsItalic;
-        public bool Underline => font.Underline != FontUnderlineType.None;
+        /// <summary>Excel's Variant: the XlUnderlineStyle number of the font's underline.</summary>
+        public dynamic Underline
+        {
+            get
+            {
+                switch (font.Underline)
+                {
+                    case FontUnderlineType.None: return (int)XlUnderlineStyle.xlUnderlineStyleNone;
+                    case FontUnderlineType.Double: return (int)XlUnderlineStyle.xlUnderlineStyleDouble;
+                    case FontUnderlineType.SingleAccounting: return (int)XlUnderlineStyle.xlUnderlineStyleSingleAccounting;
+                    case FontUnderlineType.DoubleAccounting: return (int)XlUnderlineStyle.xlUnderlineStyleDoubleAccounting;
+                    default: return (int)XlUnderlineStyle.xlUnderlineStyleSingle;
+                }
+            }
+        }
+    }
+
+    public enum XlUnderlineStyle
+    {
+        xlUnderlineStyleNone = -4142,
+        xlUnderlineStyleDouble = -4119,
+        xlUnderlineStyleSingle = 2,
+        xlUnderlineStyleSingleAccounting = 4,
+        xlUnderlineStyleDoubleAccounting = 5
     }
 }

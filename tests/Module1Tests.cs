@@ -92,12 +92,12 @@ namespace Tests
         {
             long slot = 0x50;
             LightGroupManagerProxy manager = null;
-            Module1.ConvertNativeToLightGroupManager((DrawCallTag*)&slot, ref manager);
+            Module1.ConvertNativeToLightGroupManager((LightGroupManagerSlot*)&slot, ref manager);
             Assert.Equal(0, slot);
             Assert.True(manager.Owned);
 
             LightFamilyProxy family = new LightFamilyProxy((LightFamily*)0x60, false);
-            Module1.ConvertNativeToLightFamily((BatchSlot*)&slot, ref family);
+            Module1.ConvertNativeToLightFamily((LightFamilySlot*)&slot, ref family);
             Assert.Null(family);
         }
 

@@ -34,7 +34,7 @@ namespace PartExample
 
             long slot = (long)Marshal.AllocHGlobal(32);
             LightFamilyProxy family = null;
-            Module1.ConvertNativeToLightFamily((BatchSlot*)&slot, ref family);
+            Module1.ConvertNativeToLightFamily((LightFamilySlot*)&slot, ref family);
             Console.WriteLine($"ConvertNativeToLightFamily: slot now {slot}, proxy owned {family.Owned}");
 
             int[] from = { 1, 2, 3, 4 };

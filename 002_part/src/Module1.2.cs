@@ -67,21 +67,21 @@ internal partial class Module1
   {
     // The wrapper is returned as object so that every creator shares one signature, whatever
     // wrapper type it builds.
-    return (object) new ProjectLocationProxy(pNativeObj, owned);
+    return new ProjectLocationProxy(pNativeObj, owned);
   }
 
   internal static unsafe object SiteLocationProxy_GeoSite_Creator(
     GeoSite* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new SiteLocationProxy(pNativeObj, owned);
+    return new SiteLocationProxy(pNativeObj, owned);
   }
 
   internal static unsafe object GridTypeProxy_GridAttributes_Creator(
     GridAttributes* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new GridTypeProxy(pNativeObj, owned);
+    return new GridTypeProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -110,42 +110,42 @@ internal partial class Module1
     GridChain* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new MultiSegmentGridProxy(pNativeObj, owned);
+    return new MultiSegmentGridProxy(pNativeObj, owned);
   }
 
   internal static unsafe object GridProxy_Grid_Creator(
     Grid* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new GridProxy(pNativeObj, owned);
+    return new GridProxy(pNativeObj, owned);
   }
 
   internal static unsafe object HVACLoadBuildingTypeProxy_HVACLoadBuildingTypeElem_Creator(
     HVACLoadBuildingTypeElem* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new HVACLoadBuildingTypeProxy(pNativeObj, owned);
+    return new HVACLoadBuildingTypeProxy(pNativeObj, owned);
   }
 
   internal static unsafe object HVACLoadSpaceTypeProxy_HVACLoadSpaceTypeElem_Creator(
     HVACLoadSpaceTypeElem* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new HVACLoadSpaceTypeProxy(pNativeObj, owned);
+    return new HVACLoadSpaceTypeProxy(pNativeObj, owned);
   }
 
   internal static unsafe object HVACLoadTypeProxy_HVACLoadTypeElem_Creator(
     HVACLoadTypeElem* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new HVACLoadTypeProxy(pNativeObj, owned);
+    return new HVACLoadTypeProxy(pNativeObj, owned);
   }
 
   internal static unsafe object HemisphericalLightDistributionProxy_HemisphericalLightDistribution_Creator(
     HemisphericalLightDistribution* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new HemisphericalLightDistributionProxy(pNativeObj, owned);
+    return new HemisphericalLightDistributionProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -173,14 +173,14 @@ internal partial class Module1
     ImageInstance* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new ImageInstanceProxy(pNativeObj, owned);
+    return new ImageInstanceProxy(pNativeObj, owned);
   }
 
   internal static unsafe object ImageTypeProxy_ImageSymbol_Creator(
     ImageSymbol* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new ImageTypeProxy(pNativeObj, owned);
+    return new ImageTypeProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -205,16 +205,16 @@ internal partial class Module1
       *(long*) nativeObj = managedObj.getNativeObjectAsExternalResourceReference();
   }
 
-  internal static unsafe void* DisposeImageTypeOptions(ImageTypeOptions* h, uint A_0)
+  internal static unsafe void* DisposeImageTypeOptions(ImageTypeOptions* h, uint flags)
   {
     DestroyImageTypeOptions(h);
     // This variant has a single release path. Bit 1 set means sized delete, and any bit 4 is
     // ignored.
-    if (((int) (byte) A_0 & 1) != 0)
+    if ((flags & 1u) != 0u)
     {
-      delete((void*) h, 136UL);
+      delete(h, 136UL);
     }
-    return (void*) h;
+    return h;
   }
 
   /// <summary>
@@ -302,39 +302,39 @@ internal partial class Module1
       *(long*) nativeObj = managedObj.getNativeObjectAsSKPImportOptions();
   }
 
-  internal static unsafe void* DisposeLinkLoadResult(LinkLoadResult* h, uint A_0)
+  internal static unsafe void* DisposeLinkLoadResult(LinkLoadResult* h, uint flags)
   {
     // Destruction always runs first, whatever the flags, so the object is torn down before its
     // memory can be handed back.
     DestroyLinkLoadResult(h);
-    // Bit 1 of A_0 decides whether the memory is released after destruction. When it is clear,
+    // Bit 1 of flags decides whether the memory is released after destruction. When it is clear,
     // only the destructor runs and the storage stays with the caller. When it is set, bit 4
     // chooses how to free it: FreeLinkLoadResult when bit 4 is clear, sized delete when it is set.
-    // Only the low byte of A_0 is tested, so higher bits never change the outcome.
-    if (((int) (byte) A_0 & 1) != 0)
+    // Only bits 1 and 4 are tested, so other bits never change the outcome.
+    if ((flags & 1u) != 0u)
     {
-      if (((int) (byte) A_0 & 4) == 0)
-        FreeLinkLoadResult((void*) h);
+      if ((flags & 4u) == 0u)
+        FreeLinkLoadResult(h);
       else
-        delete((void*) h, 256UL);
+        delete(h, 256UL);
     }
     // The same pointer is returned whether or not it was freed. Callers must not dereference it
     // after a call with bit 1 set.
-    return (void*) h;
+    return h;
   }
 
   internal static unsafe object ImportInstanceProxy_ImportInstance_Creator(
     ImportInstance* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new ImportInstanceProxy(pNativeObj, owned);
+    return new ImportInstanceProxy(pNativeObj, owned);
   }
 
   internal static unsafe object IndependentTagProxy_IndependentTag_Creator(
     IndependentTag* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new IndependentTagProxy(pNativeObj, owned);
+    return new IndependentTagProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -362,21 +362,21 @@ internal partial class Module1
     InitialColor* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new InitialColorProxy(pNativeObj, owned);
+    return new InitialColorProxy(pNativeObj, owned);
   }
 
   internal static unsafe object InitialFluxIntensityProxy_InitialFluxIntensity_Creator(
     InitialFluxIntensity* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new InitialFluxIntensityProxy(pNativeObj, owned);
+    return new InitialFluxIntensityProxy(pNativeObj, owned);
   }
 
   internal static unsafe object InitialIlluminanceIntensityProxy_InitialIlluminanceIntensity_Creator(
     InitialIlluminanceIntensity* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new InitialIlluminanceIntensityProxy(pNativeObj, owned);
+    return new InitialIlluminanceIntensityProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -404,21 +404,21 @@ internal partial class Module1
     InitialIntensity* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new InitialIntensityProxy(pNativeObj, owned);
+    return new InitialIntensityProxy(pNativeObj, owned);
   }
 
   internal static unsafe object InitialLuminousIntensityProxy_InitialLuminousIntensity_Creator(
     InitialLuminousIntensity* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new InitialLuminousIntensityProxy(pNativeObj, owned);
+    return new InitialLuminousIntensityProxy(pNativeObj, owned);
   }
 
   internal static unsafe object InitialWattageIntensityProxy_InitialWattageIntensity_Creator(
     InitialWattageIntensity* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new InitialWattageIntensityProxy(pNativeObj, owned);
+    return new InitialWattageIntensityProxy(pNativeObj, owned);
   }
 
   internal static unsafe object InsertableObjectProxy_InsertableObj_Creator(
@@ -427,52 +427,52 @@ internal partial class Module1
   {
     // The native pointer is passed as ElementType* because that is the pointer type this wrapper's
     // constructor takes.
-    return (object) new InsertableObjectProxy((ElementType*) pNativeObj, owned);
+    return new InsertableObjectProxy((ElementType*) pNativeObj, owned);
   }
 
   internal static unsafe object InstanceProxy_Instance_Creator(
     Instance* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new InstanceProxy(pNativeObj, owned);
+    return new InstanceProxy(pNativeObj, owned);
   }
 
-  internal static unsafe void* DisposeLeader(Leader* h, uint A_0)
+  internal static unsafe void* DisposeLeader(Leader* h, uint flags)
   {
     DestroyLeader(h);
     // The flag rules match DisposeLinkLoadResult. Bit 1 frees the memory, and bit 4 picks sized
     // delete over FreeLeader.
-    if (((int) (byte) A_0 & 1) != 0)
+    if ((flags & 1u) != 0u)
     {
-      if (((int) (byte) A_0 & 4) == 0)
-        FreeLeader((void*) h);
+      if ((flags & 4u) == 0u)
+        FreeLeader(h);
       else
-        delete((void*) h, 144UL);
+        delete(h, 144UL);
     }
     // When bit 1 was set this pointer no longer refers to live memory. It is returned only so the
     // caller can check it.
-    return (void*) h;
+    return h;
   }
 
   internal static unsafe object LeaderProxy_Leader_Creator(
     Leader* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LeaderProxy(pNativeObj, owned);
+    return new LeaderProxy(pNativeObj, owned);
   }
 
   internal static unsafe object LevelTypeProxy_LevelAttributes_Creator(
     LevelAttributes* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LevelTypeProxy(pNativeObj, owned);
+    return new LevelTypeProxy(pNativeObj, owned);
   }
 
   internal static unsafe object LevelProxy_Level_Creator(
     Level* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LevelProxy(pNativeObj, owned);
+    return new LevelProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -500,20 +500,20 @@ internal partial class Module1
     LightDistribution* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LightDistributionProxy(pNativeObj, owned);
+    return new LightDistributionProxy(pNativeObj, owned);
   }
 
   /// <summary>
   /// This moves ownership of a native LightFamily into a managed wrapper. The slot is read as a raw
   /// 64-bit pointer value, and zero means there is no object.
   /// </summary>
-  internal static unsafe void ConvertNativeToLightFamily(BatchSlot* nativeObj, ref LightFamilyProxy managedObj)
+  internal static unsafe void ConvertNativeToLightFamily(LightFamilySlot* nativeObj, ref LightFamilyProxy managedObj)
   {
     long num = *(long*) nativeObj;
     // An empty slot yields a null wrapper, and the slot is left unchanged.
     if (num == 0L)
     {
-      managedObj = (LightFamilyProxy) null;
+      managedObj = null;
     }
     else
     {
@@ -532,12 +532,12 @@ internal partial class Module1
   /// This is the same ownership hand-over as ConvertNativeToLightFamily, applied to a LightType. A
   /// zero slot gives null, and a non-zero slot is emptied and given to an owning wrapper.
   /// </summary>
-  internal static unsafe void ConvertNativeToLightType(RetryBudget* nativeObj, ref LightTypeProxy managedObj)
+  internal static unsafe void ConvertNativeToLightType(LightTypeSlot* nativeObj, ref LightTypeProxy managedObj)
   {
     long num = *(long*) nativeObj;
     if (num == 0L)
     {
-      managedObj = (LightTypeProxy) null;
+      managedObj = null;
     }
     else
     {
@@ -548,25 +548,25 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void* DisposeLightFamily(LightFamily* h, uint A_0)
+  internal static unsafe void* DisposeLightFamily(LightFamily* h, uint flags)
   {
     DestroyLightFamily(h);
     // Only bit 1 is honoured here. No separate free routine is chosen by bit 4.
-    if (((int) (byte) A_0 & 1) != 0)
-      delete((void*) h, 32UL);
-    return (void*) h;
+    if ((flags & 1u) != 0u)
+      delete(h, 32UL);
+    return h;
   }
 
   /// <summary>
   /// This is the same hand-over pattern for LightGroupManager. After a non-null result the slot
   /// always reads zero.
   /// </summary>
-  internal static unsafe void ConvertNativeToLightGroupManager(DrawCallTag* nativeObj, ref LightGroupManagerProxy managedObj)
+  internal static unsafe void ConvertNativeToLightGroupManager(LightGroupManagerSlot* nativeObj, ref LightGroupManagerProxy managedObj)
   {
     long num = *(long*) nativeObj;
     if (num == 0L)
     {
-      managedObj = (LightGroupManagerProxy) null;
+      managedObj = null;
     }
     else
     {
@@ -581,12 +581,12 @@ internal partial class Module1
   /// This is the same hand-over pattern. The managed result type is fully qualified because a
   /// native type named LightGroupProxy is also in scope.
   /// </summary>
-  internal static unsafe void ConvertNativeToLightGroup(StateCookie* nativeObj, ref Autodesk.Revit.Proxy.DB.Lighting.LightGroupProxy managedObj)
+  internal static unsafe void ConvertNativeToLightGroup(LightGroupSlot* nativeObj, ref Autodesk.Revit.Proxy.DB.Lighting.LightGroupProxy managedObj)
   {
     long num = *(long*) nativeObj;
     if (num == 0L)
     {
-      managedObj = (Autodesk.Revit.Proxy.DB.Lighting.LightGroupProxy) null;
+      managedObj = null;
     }
     else
     {
@@ -598,23 +598,23 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void* DisposeLightGroupManager(LightGroupManager* h, uint A_0)
+  internal static unsafe void* DisposeLightGroupManager(LightGroupManager* h, uint flags)
   {
     DestroyLightGroupManager(h);
     // Only bit 1 is honoured. When it is clear, the manager is destroyed but its storage is left
     // for the caller.
-    if (((int) (byte) A_0 & 1) != 0)
-      delete((void*) h, 24UL);
-    return (void*) h;
+    if ((flags & 1u) != 0u)
+      delete(h, 24UL);
+    return h;
   }
 
-  internal static unsafe void* DisposeLightGroup(LightGroupProxy* h, uint A_0)
+  internal static unsafe void* DisposeLightGroup(LightGroupProxy* h, uint flags)
   {
     DestroyLightGroup(h);
     // Only bit 1 is honoured, as in DisposeLightFamily.
-    if (((int) (byte) A_0 & 1) != 0)
-      delete((void*) h, 32UL);
-    return (void*) h;
+    if ((flags & 1u) != 0u)
+      delete(h, 32UL);
+    return h;
   }
 
   /// <summary>
@@ -642,7 +642,7 @@ internal partial class Module1
     LightShape* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LightShapeProxy(pNativeObj, owned);
+    return new LightShapeProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -666,34 +666,34 @@ internal partial class Module1
       *(long*) nativeObj = managedObj.getNativeObjectAsLossFactor();
   }
 
-  internal static unsafe void* DisposeLightType(LightType* h, uint A_0)
+  internal static unsafe void* DisposeLightType(LightType* h, uint flags)
   {
     DestroyLightType(h);
     // Only bit 1 is honoured. When it is clear, the storage remains the caller's responsibility.
-    if (((int) (byte) A_0 & 1) != 0)
-      delete((void*) h, 24UL);
-    return (void*) h;
+    if ((flags & 1u) != 0u)
+      delete(h, 24UL);
+    return h;
   }
 
   internal static unsafe object LineAndTextAttrSymbolProxy_LineAndTextAttrSymbol_Creator(
     LineAndTextAttrSymbol* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LineAndTextAttrSymbolProxy(pNativeObj, owned);
+    return new LineAndTextAttrSymbolProxy(pNativeObj, owned);
   }
 
   internal static unsafe object LineLightShapeProxy_LineLightShape_Creator(
     LineLightShape* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LineLightShapeProxy(pNativeObj, owned);
+    return new LineLightShapeProxy(pNativeObj, owned);
   }
 
   internal static unsafe object LossFactorProxy_LossFactor_Creator(
     LossFactor* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new LossFactorProxy(pNativeObj, owned);
+    return new LossFactorProxy(pNativeObj, owned);
   }
 
   /// <summary>
@@ -717,13 +717,13 @@ internal partial class Module1
       *(long*) nativeObj = managedObj.getNativeObjectAsMultiReferenceAnnotationType();
   }
 
-  internal static unsafe void* DisposeMultiReferenceAnnotationOptions(MultiReferenceAnnotationOptions* h, uint A_0)
+  internal static unsafe void* DisposeMultiReferenceAnnotationOptions(MultiReferenceAnnotationOptions* h, uint flags)
   {
     DestroyMultiReferenceAnnotationOptions(h);
     // Only bit 1 is honoured, as in DisposeImageTypeOptions.
-    if (((int) (byte) A_0 & 1) != 0)
-      delete((void*) h, 136UL);
-    return (void*) h;
+    if ((flags & 1u) != 0u)
+      delete(h, 136UL);
+    return h;
   }
 
   /// <summary>
@@ -751,35 +751,35 @@ internal partial class Module1
     MultiReferenceAnnotation* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new MultiReferenceAnnotationProxy(pNativeObj, owned);
+    return new MultiReferenceAnnotationProxy(pNativeObj, owned);
   }
 
   internal static unsafe object MultiReferenceAnnotationTypeProxy_MultiReferenceAnnotationType_Creator(
     MultiReferenceAnnotationType* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new MultiReferenceAnnotationTypeProxy(pNativeObj, owned);
+    return new MultiReferenceAnnotationTypeProxy(pNativeObj, owned);
   }
 
-  internal static unsafe void* DisposeOrdinateDimSetting(OrdinateDimSetting* h, uint A_0)
+  internal static unsafe void* DisposeOrdinateDimSetting(OrdinateDimSetting* h, uint flags)
   {
     DestroyOrdinateDimSetting(h);
     // The flag rules match DisposeLinkLoadResult. Bit 4 chooses sized delete over
     // FreeOrdinateDimSetting, and it is only consulted when bit 1 is set.
-    if (((int) (byte) A_0 & 1) != 0)
+    if ((flags & 1u) != 0u)
     {
-      if (((int) (byte) A_0 & 4) == 0)
-        FreeOrdinateDimSetting((void*) h);
+      if ((flags & 4u) == 0u)
+        FreeOrdinateDimSetting(h);
       else
-        delete((void*) h, 32UL);
+        delete(h, 32UL);
     }
-    return (void*) h;
+    return h;
   }
 
   internal static unsafe object Path3dProxy_Path3d_Creator(
     Path3d* pNativeObj,
     [MarshalAs(UnmanagedType.U1)] bool owned)
   {
-    return (object) new Path3dProxy(pNativeObj, owned);
+    return new Path3dProxy(pNativeObj, owned);
   }
 }

@@ -22,7 +22,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (GCurve*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -49,7 +49,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (GCurve*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -70,7 +70,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (SketchPlane*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -109,7 +109,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (BoundedSpace*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -130,7 +130,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (GRenderSettings*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -151,7 +151,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (ViewOrientation3D*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -185,7 +185,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (Viewport*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -215,7 +215,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (PlanViewRange*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -241,7 +241,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (ImageTypeOptions*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -300,7 +300,7 @@ internal partial class Module1
         // This is done in ulong, so the byte count is computed at 64-bit width before it is passed
         // on.
         ulong size = count * 4ul;
-        lwx(toObj, size, fromObj, size);
+        memcpy_s(toObj, size, fromObj, size);
     }
 
     internal static unsafe void DiscardBuffer(ulong count, void* buffer)
@@ -331,7 +331,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (ViewScheduleExportOptions*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -362,7 +362,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (Leader*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -388,7 +388,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (FormatOptions*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -403,20 +403,21 @@ internal partial class Module1
 
     /// <summary>
     /// Both flag bits are read here. Bit 1 (value 1) decides whether the storage is freed at all;
-    /// when it is clear, only the nmv step runs and the object's memory stays where it is. When bit
-    /// 1 is set, bit 3 (value 4) picks how it is freed. For example, flags 1 goes through mhd,
-    /// flags 5 goes through the sized delete of 80 bytes, and flags 0 or 4 free nothing.
+    /// when it is clear, only the destructor runs and the object's memory stays where it is. When
+    /// bit 1 is set, bit 3 (value 4) picks how it is freed. For example, flags 1 goes through
+    /// FreeDimensionEqualityLabelFormatting, flags 5 goes through the sized delete of 80 bytes, and
+    /// flags 0 or 4 free nothing.
     /// </summary>
     internal static unsafe void* ReleaseDimensionEqualityLabelFormatting(DimensionEqualityLabelFormatting* nativeObj, uint flags)
     {
         // This runs before any freeing, so it always sees a live object whatever the flags hold.
         // Moving it below the delete would touch freed memory.
-        nmv(nativeObj);
+        DestroyDimensionEqualityLabelFormatting(nativeObj);
         if ((flags & 1u) != 0u)
         {
             if ((flags & 4u) == 0u)
             {
-                mhd(nativeObj);
+                FreeDimensionEqualityLabelFormatting(nativeObj);
             }
             else
             {
@@ -430,11 +431,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The whole conversion is delegated to jpn, which fills managedObj through the ref parameter.
+    /// The whole conversion is delegated to ConvertNativeToDimensionEqualityLabelFormatting, which
+    /// fills managedObj through the ref parameter.
     /// </summary>
     internal static unsafe void NativeToManagedDimensionEqualityLabelFormatting(DimensionEqualityLabelFormatting* nativeObj, ref Autodesk.Revit.Proxy.DB.DimensionEqualityLabelFormattingProxy managedObj)
     {
-        jpn(nativeObj, ref managedObj);
+        ConvertNativeToDimensionEqualityLabelFormatting(nativeObj, ref managedObj);
     }
 
     internal static unsafe void ManagedToNativeDimensionEqualityLabelFormatting(Autodesk.Revit.Proxy.DB.DimensionEqualityLabelFormattingProxy managedObj, DimensionEqualityLabelFormatting** nativeObj, ManagedProxyToNativeParameter convParam)
@@ -445,7 +447,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (DimensionEqualityLabelFormatting*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -471,7 +473,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (OrdinateDimSetting*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -505,7 +507,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (Element*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -529,7 +531,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (GBRep*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -560,7 +562,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (CopyPasteOptions*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -581,7 +583,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (GLine*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -596,19 +598,19 @@ internal partial class Module1
 
     /// <summary>
     /// This uses the same flag scheme as ReleaseDimensionEqualityLabelFormatting. Bit value 1 asks
-    /// for the storage to be freed, and bit value 4 picks the sized delete over mja. For example,
-    /// flags 5 frees 128 bytes through delete, and flags 0 only runs mer.
+    /// for the storage to be freed, and bit value 4 picks the sized delete over FreePlane. For
+    /// example, flags 5 frees 128 bytes through delete, and flags 0 only runs DestroyPlane.
     /// </summary>
     internal static unsafe void* ReleasePlane(Plane* nativeObj, uint flags)
     {
         // This always runs first, so the object is still valid when it is processed, before its
         // memory may be released below.
-        mer(nativeObj);
+        DestroyPlane(nativeObj);
         if ((flags & 1u) != 0u)
         {
             if ((flags & 4u) == 0u)
             {
-                mja(nativeObj);
+                FreePlane(nativeObj);
             }
             else
             {
@@ -628,7 +630,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (Plane*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -652,7 +654,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (NativeTransform*)0L;
+                    *nativeObj = null;
                     return;
                 }
 
@@ -678,7 +680,7 @@ internal partial class Module1
             {
                 if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
                 {
-                    *nativeObj = (CurveLoop*)0L;
+                    *nativeObj = null;
                     return;
                 }
 

@@ -9,17 +9,17 @@ using Autodesk.Revit.Proxy.DB;
 internal partial class Module1
 {
     /// <summary>Copies srcSize bytes; throws when they don't fit in dstSize.</summary>
-    internal static unsafe void lwx(void* dst, ulong dstSize, void* src, ulong srcSize) => Buffer.MemoryCopy(src, dst, dstSize, srcSize);
+    internal static unsafe void memcpy_s(void* dst, ulong dstSize, void* src, ulong srcSize) => Buffer.MemoryCopy(src, dst, dstSize, srcSize);
 
     internal static unsafe void delete(void* block, ulong size) => Marshal.FreeHGlobal((IntPtr)block);
-    internal static unsafe void mhd(DimensionEqualityLabelFormatting* nativeObj) => Marshal.FreeHGlobal((IntPtr)nativeObj);
-    internal static unsafe void mja(Plane* nativeObj) => Marshal.FreeHGlobal((IntPtr)nativeObj);
+    internal static unsafe void FreeDimensionEqualityLabelFormatting(DimensionEqualityLabelFormatting* nativeObj) => Marshal.FreeHGlobal((IntPtr)nativeObj);
+    internal static unsafe void FreePlane(Plane* nativeObj) => Marshal.FreeHGlobal((IntPtr)nativeObj);
     internal static unsafe void FreeLeader(void* block) => Marshal.FreeHGlobal((IntPtr)block);
     internal static unsafe void FreeLinkLoadResult(void* block) => Marshal.FreeHGlobal((IntPtr)block);
     internal static unsafe void FreeOrdinateDimSetting(void* block) => Marshal.FreeHGlobal((IntPtr)block);
 
-    internal static unsafe void nmv(DimensionEqualityLabelFormatting* nativeObj) { }
-    internal static unsafe void mer(Plane* nativeObj) { }
+    internal static unsafe void DestroyDimensionEqualityLabelFormatting(DimensionEqualityLabelFormatting* nativeObj) { }
+    internal static unsafe void DestroyPlane(Plane* nativeObj) { }
     internal static unsafe void DestroyImageTypeOptions(ImageTypeOptions* h) { }
     internal static unsafe void DestroyLinkLoadResult(LinkLoadResult* h) { }
     internal static unsafe void DestroyLeader(Leader* h) { }
@@ -31,7 +31,7 @@ internal partial class Module1
     internal static unsafe void DestroyOrdinateDimSetting(OrdinateDimSetting* h) { }
 
     /// <summary>Null for a null pointer, else a proxy that doesn't own it.</summary>
-    internal static unsafe void jpn(DimensionEqualityLabelFormatting* nativeObj, ref DimensionEqualityLabelFormattingProxy managedObj)
+    internal static unsafe void ConvertNativeToDimensionEqualityLabelFormatting(DimensionEqualityLabelFormatting* nativeObj, ref DimensionEqualityLabelFormattingProxy managedObj)
     {
         managedObj = nativeObj == null ? null : new DimensionEqualityLabelFormattingProxy(nativeObj, false);
     }

@@ -4,7 +4,6 @@
 using System;
 
 /// <summary>Native objects of the host, opaque here: the stand-in allocates them with Marshal.AllocHGlobal.</summary>
-public struct BatchSlot { }
 public struct BoundedSpace { }
 public struct CopyPasteOptions { }
 public struct CurveElementFilter { }
@@ -23,7 +22,6 @@ public struct DatumPlane { }
 public struct Dimension { }
 public struct DimensionEqualityLabelFormatting { }
 public struct DimensionStyle { }
-public struct DrawCallTag { }
 public struct Element { }
 public struct ElementIntersectsElementFilter { }
 public struct ElementIntersectsFilter { }
@@ -69,10 +67,14 @@ public struct Level { }
 public struct LevelAttributes { }
 public struct LightDistribution { }
 public struct LightFamily { }
+public struct LightFamilySlot { }
 public struct LightGroupManager { }
+public struct LightGroupManagerSlot { }
 public struct LightGroupProxy { }
+public struct LightGroupSlot { }
 public struct LightShape { }
 public struct LightType { }
+public struct LightTypeSlot { }
 public struct LineAndTextAttrSymbol { }
 public struct LineLightShape { }
 public struct LinkLoadResult { }
@@ -86,13 +88,11 @@ public struct Path3d { }
 public struct PlanViewRange { }
 public struct Plane { }
 public struct ProjectPosition { }
-public struct RetryBudget { }
 public struct SATImportOptions { }
 public struct SKPImportOptions { }
 public struct ScheduleSchema { }
 public struct SignalWeir { }
 public struct SketchPlane { }
-public struct StateCookie { }
 public struct StdHandle { }
 public struct ViewOrientation3D { }
 public struct ViewScheduleExportOptions { }

@@ -42,7 +42,7 @@ namespace ControlRevit
         {
             bool flag = true;
             FamilyManager familyManager = doc.FamilyManager;
-            FamilyTypeSet typeSet = (FamilyTypeSet)familyManager.Types;
+            FamilyTypeSet typeSet = familyManager.Types;
             int num = 0;
 
             using (Transaction trans = new Transaction(doc,"Delete Family Type"))
@@ -58,7 +58,7 @@ namespace ControlRevit
                         familyManager.CurrentType = familyType;
                         // With 3 types, num runs 1, 2, 3 and only the first two are deleted. The
                         // last type stays current, so the rename below applies to it.
-                        if (num < (int)typeSet.Size)
+                        if (num < typeSet.Size)
                         {
                             familyManager.DeleteCurrentType();
                         }

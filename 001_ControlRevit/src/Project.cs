@@ -568,7 +568,7 @@ namespace ControlRevit
             while (it.MoveNext())
             {
                 ProjectParameterData ppd = new ProjectParameterData();
-                ppd.Definition = it.Key as Autodesk.Revit.DB.Definition;
+                ppd.Definition = it.Key;
                 ppd.Name = it.Key.Name;
                 ppd.Binding = it.Current as ElementBinding;
                 ret.Add(ppd);

@@ -212,7 +212,7 @@ namespace Uninstaller
 
             }
 
-            List<string> dstFileEntries = new List<string>();
+            List<string> dstFolderEntries = new List<string>();
             try
             {
                 // Each entry advances the bar exactly once: files in this loop, everything else in
@@ -238,15 +238,15 @@ namespace Uninstaller
                     {
                         // Entries that are not files are treated as folders and kept so they can
                         // be removed after their contents.
-                        dstFileEntries.Add(dstPath);
+                        dstFolderEntries.Add(dstPath);
                     }
                 }
 
                 // A folder is only searched after it has been listed, so every parent comes before
                 // its descendants. Reversing the list puts children first, which the non-recursive
                 // Directory.Delete needs, because it throws on a folder that still has entries.
-                dstFileEntries.Reverse();
-                foreach (string dstPath in dstFileEntries)
+                dstFolderEntries.Reverse();
+                foreach (string dstPath in dstFolderEntries)
                 {
                     // The check skips entries that no longer exist. A folder that still holds
                     // something throws here and is kept in the list, like a file.

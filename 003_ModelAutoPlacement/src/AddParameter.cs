@@ -65,8 +65,6 @@ namespace ModelAutoPlacement
                 }
             }
 
-            ParameterMap builtInParam;
-            builtInParam = prjDoc.ProjectInformation.ParametersMap;
             // Each entry is first tried as a value write to an existing item; it is created only
             // when that write fails, so running the command again does not add a duplicate.
             foreach (var obj in PrjInfoSettingValue)
@@ -109,11 +107,8 @@ namespace ModelAutoPlacement
                 // Reset for each parameter, so a type name that matches no spec leaves null for
                 // CreateGlobalParameter.
                 ForgeTypeId tmpId = null;
-                List<string> list = new List<string>();
                 foreach (var i in forgeTypeIds)
                 {
-                    list.Add(i.TypeId);
-
                     // Uses a substring match, so the last spec whose TypeId contains the text is
                     // the one chosen. A short type name can match more than one spec.
                     if (i.TypeId.Contains(GParamsSettingType[obj.Key]))

@@ -436,7 +436,7 @@ namespace ModelAutoPlacement
                 }
                 else
                 {//ventの場合
-                    writeNames = Utils.GetInstance().WriteNames4Instance2;
+                    writeNames = Utils.GetInstance().WriteNames4InstanceVent;
                 }
                 // Only properties present in the map are written. A null value or a failed write
                 // is swallowed, so the remaining parameters are still attempted.
@@ -810,8 +810,7 @@ namespace ModelAutoPlacement
             //保存し直す場合は、ファイルを閉じてから保存する必要があります。
 
             //パラメータをファミリモデルに書き込み
-            AirConditionerSpec writeInfos = data;
-            foreach (PropertyInfo pInfo in writeInfos.GetType().GetProperties())
+            foreach (PropertyInfo pInfo in data.GetType().GetProperties())
             {
                 string value = string.Empty;
                 try
@@ -820,7 +819,7 @@ namespace ModelAutoPlacement
                     // per property so the others still get written.
                     if (Utils.GetInstance().WriteNames.ContainsKey(pInfo.Name))
                     {
-                        value = pInfo.GetValue(writeInfos).ToString();
+                        value = pInfo.GetValue(data).ToString();
                     }
                     else { continue; }
                     FamCtrl.ChangeParameter(modDoc, Utils.GetInstance().WriteNames[pInfo.Name], value);
@@ -857,7 +856,7 @@ namespace ModelAutoPlacement
             return bIsSuccess;
         }
         /// <summary>
-        /// Ventilation counterpart; it uses WriteNames2 as the parameter map.
+        /// Ventilation counterpart; it uses WriteNamesVent as the parameter map.
         /// </summary>
         private bool FamilyModel_Modify(string modelPath, VentilationSpec data, string savePath)
         {
@@ -877,20 +876,19 @@ namespace ModelAutoPlacement
             //保存し直す場合は、ファイルを閉じてから保存する必要があります。
 
             //パラメータをファミリモデルに書き込み
-            VentilationSpec writeInfos = data;
-            foreach (PropertyInfo pInfo in writeInfos.GetType().GetProperties())
+            foreach (PropertyInfo pInfo in data.GetType().GetProperties())
             {
                 string value = string.Empty;
                 try
                 {
-                    // Properties not in WriteNames2 are skipped.
-                    if (Utils.GetInstance().WriteNames2.ContainsKey(pInfo.Name))
+                    // Properties not in WriteNamesVent are skipped.
+                    if (Utils.GetInstance().WriteNamesVent.ContainsKey(pInfo.Name))
                     {
-                        value = pInfo.GetValue(writeInfos).ToString();
+                        value = pInfo.GetValue(data).ToString();
                     }
                     else 
                     { continue; }
-                    FamCtrl.ChangeParameter(modDoc, Utils.GetInstance().WriteNames2[pInfo.Name], value);
+                    FamCtrl.ChangeParameter(modDoc, Utils.GetInstance().WriteNamesVent[pInfo.Name], value);
                 }
                 catch{}
             }

@@ -153,7 +153,7 @@ namespace ModelAutoPlacement
         /// </summary>
         private double MathRound(String input, int digits)
         {
-            double num = (double)-9.9999999E+06;
+            double num = -9.9999999E+06;
 
             input = Regex.Replace(input, @"^([0-9\.\-]+).*$", @"$1");
             if (double.TryParse(input, out double parsed) == true)
@@ -263,7 +263,6 @@ namespace ModelAutoPlacement
             // parameters can only match by name in the first switch.
             if (para.IsShared == true)
             {
-                Guid paraGuid = para.GUID;
                 guid = para.GUID.ToString();
             }
 
@@ -982,10 +981,9 @@ namespace ModelAutoPlacement
                             vol = MathRound(vol.ToString(), 2);
                             if ((0 <= vol) && (vol <= 99.99))
                             {
-                                // Col_Base + 2 + 1 is column E on the ventilation sheet, matching
-                                // aryVE index 4. The split-up sums keep the array index visible:
-                                // index n maps to Col_Base + n - 1.
-                                WriteCell(sheetvt, Col_Base + 2 + 1, Row_push, vol.ToString("F2"));
+                                // Col_Base + 3 is column E on the ventilation sheet, matching
+                                // aryVE index 4: index n maps to Col_Base + n - 1.
+                                WriteCell(sheetvt, Col_Base + 3, Row_push, vol.ToString("F2"));
                             }
                         }
                         HeatAreaFlag = true;
@@ -1005,7 +1003,7 @@ namespace ModelAutoPlacement
                         num = MathRound(strs[1], 2);
                         if ((0 < num) && (num <= 99.99))
                         {
-                            WriteCell(sheetvt, Col_Base + 2 + 2 + 1, Row_push, num.ToString("F2"));
+                            WriteCell(sheetvt, Col_Base + 5, Row_push, num.ToString("F2"));
                         }
                         break;
 
@@ -1014,7 +1012,7 @@ namespace ModelAutoPlacement
                         num2 = (int)num;
                         if ((0 < num2) && (num2 <= 99999))
                         {
-                            WriteCell(sheetvt, Col_Base + 2 + 2 + 1 + 2, Row_push, num2.ToString());
+                            WriteCell(sheetvt, Col_Base + 7, Row_push, num2.ToString());
                         }
                         break;
 
@@ -1023,7 +1021,7 @@ namespace ModelAutoPlacement
                         num2 = (int)num;
                         if ((0 < num2) && (num2 <= 99999))
                         {
-                            WriteCell(sheetvt, Col_Base + 2 + 2 + 1 + 2 + 1, Row_push, num2.ToString());
+                            WriteCell(sheetvt, Col_Base + 8, Row_push, num2.ToString());
                         }
                         break;
 

@@ -153,123 +153,123 @@ namespace ModelAutoPlacement
 
 
             // Ventilation
-            PropertyNames2.Add("系統", "Family");
-            PropertyNames2.Add("階", "Floor");
-            PropertyNames2.Add("室記号", "RoomSymbol");
-            PropertyNames2.Add("室名称", "RoomName");
-            PropertyNames2.Add("RoomGUID", "GUID");
+            PropertyNamesVent.Add("系統", "Family");
+            PropertyNamesVent.Add("階", "Floor");
+            PropertyNamesVent.Add("室記号", "RoomSymbol");
+            PropertyNamesVent.Add("室名称", "RoomName");
+            PropertyNamesVent.Add("RoomGUID", "GUID");
 
             // common (equipments)
-            PropertyNames2.Add("形名", "ModelName");
-            PropertyNames2.Add("台数", "Units");
-            PropertyNames2.Add("周波数(Hz)", "Frequency");
+            PropertyNamesVent.Add("形名", "ModelName");
+            PropertyNamesVent.Add("台数", "Units");
+            PropertyNamesVent.Add("周波数(Hz)", "Frequency");
 
             // classification
-            PropertyNames2.Add("分類1", "Category1");
-            PropertyNames2.Add("分類2", "Category2");
-            PropertyNames2.Add("分類3", "Category3");
+            PropertyNamesVent.Add("分類1", "Category1");
+            PropertyNamesVent.Add("分類2", "Category2");
+            PropertyNamesVent.Add("分類3", "Category3");
 
             // setting
-            PropertyNames2.Add("設置基準", "Reference");
-            PropertyNames2.Add("設置基準からの高さ(mm)", "HeightFromRef");
+            PropertyNamesVent.Add("設置基準", "Reference");
+            PropertyNamesVent.Add("設置基準からの高さ(mm)", "HeightFromRef");
 
-            PropertyNames2.Add("給排", "AirDirection");
-            PropertyNames2.Add("羽根サイズ(mm)", "FanSize_mm");
-            PropertyNames2.Add("羽根サイズ[番手]", "FanSize_num");
-            PropertyNames2.Add("接続ダクト径(Φ)", "DuctDiameter");
+            PropertyNamesVent.Add("給排", "AirDirection");
+            PropertyNamesVent.Add("羽根サイズ(mm)", "FanSize_mm");
+            PropertyNamesVent.Add("羽根サイズ[番手]", "FanSize_num");
+            PropertyNamesVent.Add("接続ダクト径(Φ)", "DuctDiameter");
 
             // power
-            PropertyNames2.Add("電源(φ)", "PowerPhase");
-            PropertyNames2.Add("電圧(V)", "PowerVolt");
+            PropertyNamesVent.Add("電源(φ)", "PowerPhase");
+            PropertyNamesVent.Add("電圧(V)", "PowerVolt");
 
             // air flow and static pressure
-            PropertyNames2.Add("機外静圧　定格(Pa)排気", "StaticPressure_Rated_Exhaust");
-            PropertyNames2.Add("機外静圧　特強(Pa)排気", "StaticPressure_SpStrong_Exhaust");
-            PropertyNames2.Add("機外静圧　強(Pa)排気", "StaticPressure_Strong_Exhaust");
-            PropertyNames2.Add("機外静圧　中(Pa)排気", "StaticPressure_Middle_Exhaust");
-            PropertyNames2.Add("機外静圧　弱(Pa)排気", "StaticPressure_Weak_Exhaust");
-            PropertyNames2.Add("機外静圧　微弱(Pa)排気", "StaticPressure_SpWeak_Exhaust");
+            PropertyNamesVent.Add("機外静圧　定格(Pa)排気", "StaticPressure_Rated_Exhaust");
+            PropertyNamesVent.Add("機外静圧　特強(Pa)排気", "StaticPressure_SpStrong_Exhaust");
+            PropertyNamesVent.Add("機外静圧　強(Pa)排気", "StaticPressure_Strong_Exhaust");
+            PropertyNamesVent.Add("機外静圧　中(Pa)排気", "StaticPressure_Middle_Exhaust");
+            PropertyNamesVent.Add("機外静圧　弱(Pa)排気", "StaticPressure_Weak_Exhaust");
+            PropertyNamesVent.Add("機外静圧　微弱(Pa)排気", "StaticPressure_SpWeak_Exhaust");
 
-            PropertyNames2.Add("機外静圧　定格(Pa)給気", "StaticPressure_Rated_Supply");
-            PropertyNames2.Add("機外静圧　特強(Pa)給気", "StaticPressure_SpStrong_Supply");
-            PropertyNames2.Add("機外静圧　強(Pa)給気", "StaticPressure_Strong_Supply");
-            PropertyNames2.Add("機外静圧　中(Pa)給気", "StaticPressure_Middle_Supply");
-            PropertyNames2.Add("機外静圧　弱(Pa)給気", "StaticPressure_Weak_Supply");
-            PropertyNames2.Add("機外静圧　微弱(Pa)給気", "StaticPressure_SpWeak_Supply");
+            PropertyNamesVent.Add("機外静圧　定格(Pa)給気", "StaticPressure_Rated_Supply");
+            PropertyNamesVent.Add("機外静圧　特強(Pa)給気", "StaticPressure_SpStrong_Supply");
+            PropertyNamesVent.Add("機外静圧　強(Pa)給気", "StaticPressure_Strong_Supply");
+            PropertyNamesVent.Add("機外静圧　中(Pa)給気", "StaticPressure_Middle_Supply");
+            PropertyNamesVent.Add("機外静圧　弱(Pa)給気", "StaticPressure_Weak_Supply");
+            PropertyNamesVent.Add("機外静圧　微弱(Pa)給気", "StaticPressure_SpWeak_Supply");
 
-            PropertyNames2.Add("風量　定格(m3/h)排気", "AirFlow_Rated_Exhaust");
-            PropertyNames2.Add("風量　特強(m3/h)排気", "AirFlow_SpStrong_Exhaust");
-            PropertyNames2.Add("風量　強(m3/h)排気", "AirFlow_Strong_Exhaust");
-            PropertyNames2.Add("風量　中(m3/h)排気", "AirFlow_Middle_Exhaust");
-            PropertyNames2.Add("風量　弱(m3/h)排気", "AirFlow_Weak_Exhaust");
-            PropertyNames2.Add("風量　微弱(m3/h)排気", "AirFlow_SpWeak_Exhaust");
+            PropertyNamesVent.Add("風量　定格(m3/h)排気", "AirFlow_Rated_Exhaust");
+            PropertyNamesVent.Add("風量　特強(m3/h)排気", "AirFlow_SpStrong_Exhaust");
+            PropertyNamesVent.Add("風量　強(m3/h)排気", "AirFlow_Strong_Exhaust");
+            PropertyNamesVent.Add("風量　中(m3/h)排気", "AirFlow_Middle_Exhaust");
+            PropertyNamesVent.Add("風量　弱(m3/h)排気", "AirFlow_Weak_Exhaust");
+            PropertyNamesVent.Add("風量　微弱(m3/h)排気", "AirFlow_SpWeak_Exhaust");
 
-            PropertyNames2.Add("風量　定格(m3/h)給気", "AirFlow_Rated_Supply");
-            PropertyNames2.Add("風量　特強(m3/h)給気", "AirFlow_SpStrong_Supply");
-            PropertyNames2.Add("風量　強(m3/h)給気", "AirFlow_Strong_Supply");
-            PropertyNames2.Add("風量　中(m3/h)給気", "AirFlow_Middle_Supply");
-            PropertyNames2.Add("風量　弱(m3/h)給気", "AirFlow_Weak_Supply");
-            PropertyNames2.Add("風量　微弱(m3/h)給気", "AirFlow_SpWeak_Supply");
+            PropertyNamesVent.Add("風量　定格(m3/h)給気", "AirFlow_Rated_Supply");
+            PropertyNamesVent.Add("風量　特強(m3/h)給気", "AirFlow_SpStrong_Supply");
+            PropertyNamesVent.Add("風量　強(m3/h)給気", "AirFlow_Strong_Supply");
+            PropertyNamesVent.Add("風量　中(m3/h)給気", "AirFlow_Middle_Supply");
+            PropertyNamesVent.Add("風量　弱(m3/h)給気", "AirFlow_Weak_Supply");
+            PropertyNamesVent.Add("風量　微弱(m3/h)給気", "AirFlow_SpWeak_Supply");
 
-            PropertyNames2.Add("電流　定格(A)", "Current_Rated");
-            PropertyNames2.Add("電流　特強(A)", "Current_SpStrong");
-            PropertyNames2.Add("電流　強(A)", "Current_Strong");
-            PropertyNames2.Add("電流　中(A)", "Current_Middle");
-            PropertyNames2.Add("電流　弱(A)", "Current_Weak");
-            PropertyNames2.Add("電流　微弱(A)", "Current_SpWeak");
+            PropertyNamesVent.Add("電流　定格(A)", "Current_Rated");
+            PropertyNamesVent.Add("電流　特強(A)", "Current_SpStrong");
+            PropertyNamesVent.Add("電流　強(A)", "Current_Strong");
+            PropertyNamesVent.Add("電流　中(A)", "Current_Middle");
+            PropertyNamesVent.Add("電流　弱(A)", "Current_Weak");
+            PropertyNamesVent.Add("電流　微弱(A)", "Current_SpWeak");
 
-            PropertyNames2.Add("消費電力　定格(W)", "PC_Rated");
-            PropertyNames2.Add("消費電力　特強(W)", "PC_SpStrong");
-            PropertyNames2.Add("消費電力　強(W)", "PC_Strong");
-            PropertyNames2.Add("消費電力　中(W)", "PC_Middle");
-            PropertyNames2.Add("消費電力　弱(W)", "PC_Weak");
-            PropertyNames2.Add("消費電力　微弱(W)", "PC_SpWeak");
+            PropertyNamesVent.Add("消費電力　定格(W)", "PC_Rated");
+            PropertyNamesVent.Add("消費電力　特強(W)", "PC_SpStrong");
+            PropertyNamesVent.Add("消費電力　強(W)", "PC_Strong");
+            PropertyNamesVent.Add("消費電力　中(W)", "PC_Middle");
+            PropertyNamesVent.Add("消費電力　弱(W)", "PC_Weak");
+            PropertyNamesVent.Add("消費電力　微弱(W)", "PC_SpWeak");
 
             // Noise
-            PropertyNames2.Add("騒音　定格(dB)排気", "Noise_Rated_Exhaust");
-            PropertyNames2.Add("騒音　特強(dB)排気", "Noise_SpStrong_Exhaust");
-            PropertyNames2.Add("騒音　強(dB)排気", "Noise_Strong_Exhaust");
-            PropertyNames2.Add("騒音　中(dB)排気", "Noise_Middle_Exhaust");
-            PropertyNames2.Add("騒音　弱(dB)排気", "Noise_Weak_Exhaust");
-            PropertyNames2.Add("騒音　微弱(dB)排気", "Noise_SpWeak_Exhaust");
+            PropertyNamesVent.Add("騒音　定格(dB)排気", "Noise_Rated_Exhaust");
+            PropertyNamesVent.Add("騒音　特強(dB)排気", "Noise_SpStrong_Exhaust");
+            PropertyNamesVent.Add("騒音　強(dB)排気", "Noise_Strong_Exhaust");
+            PropertyNamesVent.Add("騒音　中(dB)排気", "Noise_Middle_Exhaust");
+            PropertyNamesVent.Add("騒音　弱(dB)排気", "Noise_Weak_Exhaust");
+            PropertyNamesVent.Add("騒音　微弱(dB)排気", "Noise_SpWeak_Exhaust");
 
-            PropertyNames2.Add("騒音　定格(dB)給気", "Noise_Rated_Supply");
-            PropertyNames2.Add("騒音　特強(dB)給気", "Noise_SpStrong_Supply");
-            PropertyNames2.Add("騒音　強(dB)給気", "Noise_Strong_Supply");
-            PropertyNames2.Add("騒音　中(dB)給気", "Noise_Middle_Supply");
-            PropertyNames2.Add("騒音　弱(dB)給気", "Noise_Weak_Supply");
-            PropertyNames2.Add("騒音　微弱(dB)給気", "Noise_SpWeak_Supply");
+            PropertyNamesVent.Add("騒音　定格(dB)給気", "Noise_Rated_Supply");
+            PropertyNamesVent.Add("騒音　特強(dB)給気", "Noise_SpStrong_Supply");
+            PropertyNamesVent.Add("騒音　強(dB)給気", "Noise_Strong_Supply");
+            PropertyNamesVent.Add("騒音　中(dB)給気", "Noise_Middle_Supply");
+            PropertyNamesVent.Add("騒音　弱(dB)給気", "Noise_Weak_Supply");
+            PropertyNamesVent.Add("騒音　微弱(dB)給気", "Noise_SpWeak_Supply");
             
             // other
-            PropertyNames2.Add("起動電流(A)", "StartingCurrent");
-            PropertyNames2.Add("電動機定格出力　(W)", "MotorRP");
+            PropertyNamesVent.Add("起動電流(A)", "StartingCurrent");
+            PropertyNamesVent.Add("電動機定格出力　(W)", "MotorRP");
 
-            PropertyNames2.Add("外形寸法　Ｈ(mm)", "Height");
-            PropertyNames2.Add("外形寸法　W(mm)", "Width");
-            PropertyNames2.Add("外形寸法　D(mm)", "Depth");
+            PropertyNamesVent.Add("外形寸法　Ｈ(mm)", "Height");
+            PropertyNamesVent.Add("外形寸法　W(mm)", "Width");
+            PropertyNamesVent.Add("外形寸法　D(mm)", "Depth");
 
-            PropertyNames2.Add("質量(kg)", "Weight");
-            PropertyNames2.Add("極数(P)", "Pole");
+            PropertyNamesVent.Add("質量(kg)", "Weight");
+            PropertyNamesVent.Add("極数(P)", "Pole");
 
-            PropertyNames2.Add("エンタルピー交換効率　定格　冷房時(%)", "EnthalpyEfficiency_RP_Cool");
-            PropertyNames2.Add("エンタルピー交換効率　特強　冷房時(%)", "EnthalpyEfficiency_SpStrong_Cool");
-            PropertyNames2.Add("エンタルピー交換効率　強　冷房時(%)", "EnthalpyEfficiency_Strong_Cool");
-            PropertyNames2.Add("エンタルピー交換効率　弱　冷房時(%)", "EnthalpyEfficiency_Weak_Cool");
-            PropertyNames2.Add("エンタルピー交換効率　微弱　冷房時(%)", "EnthalpyEfficiency_SpWeak_Cool");
-            PropertyNames2.Add("エンタルピー交換効率　定格　暖房時(%)", "EnthalpyEfficiency_RP_Heat");
-            PropertyNames2.Add("エンタルピー交換効率　特強　暖房時(%)", "EnthalpyEfficiency_SpStrong_Heat");
-            PropertyNames2.Add("エンタルピー交換効率　強　暖房時(%)", "EnthalpyEfficiency_Strong_Heat");
-            PropertyNames2.Add("エンタルピー交換効率　弱　暖房時(%)", "EnthalpyEfficiency_Weak_Heat");
-            PropertyNames2.Add("エンタルピー交換効率　微弱　暖房時(%)", "EnthalpyEfficiency_SpWeak_Heat");
+            PropertyNamesVent.Add("エンタルピー交換効率　定格　冷房時(%)", "EnthalpyEfficiency_RP_Cool");
+            PropertyNamesVent.Add("エンタルピー交換効率　特強　冷房時(%)", "EnthalpyEfficiency_SpStrong_Cool");
+            PropertyNamesVent.Add("エンタルピー交換効率　強　冷房時(%)", "EnthalpyEfficiency_Strong_Cool");
+            PropertyNamesVent.Add("エンタルピー交換効率　弱　冷房時(%)", "EnthalpyEfficiency_Weak_Cool");
+            PropertyNamesVent.Add("エンタルピー交換効率　微弱　冷房時(%)", "EnthalpyEfficiency_SpWeak_Cool");
+            PropertyNamesVent.Add("エンタルピー交換効率　定格　暖房時(%)", "EnthalpyEfficiency_RP_Heat");
+            PropertyNamesVent.Add("エンタルピー交換効率　特強　暖房時(%)", "EnthalpyEfficiency_SpStrong_Heat");
+            PropertyNamesVent.Add("エンタルピー交換効率　強　暖房時(%)", "EnthalpyEfficiency_Strong_Heat");
+            PropertyNamesVent.Add("エンタルピー交換効率　弱　暖房時(%)", "EnthalpyEfficiency_Weak_Heat");
+            PropertyNamesVent.Add("エンタルピー交換効率　微弱　暖房時(%)", "EnthalpyEfficiency_SpWeak_Heat");
 
-            PropertyNames2.Add("温度交換効率　定格(%)", "TempEfficiency_RP");
-            PropertyNames2.Add("温度交換効率　特強(%)", "TempEfficiency_SpStrong");
-            PropertyNames2.Add("温度交換効率　強(%)", "TempEfficiency_Strong");
-            PropertyNames2.Add("温度交換効率　弱(%)", "TempEfficiency_Weak");
-            PropertyNames2.Add("温度交換効率　微弱(%)", "TempEfficiency_SpWeak");
+            PropertyNamesVent.Add("温度交換効率　定格(%)", "TempEfficiency_RP");
+            PropertyNamesVent.Add("温度交換効率　特強(%)", "TempEfficiency_SpStrong");
+            PropertyNamesVent.Add("温度交換効率　強(%)", "TempEfficiency_Strong");
+            PropertyNamesVent.Add("温度交換効率　弱(%)", "TempEfficiency_Weak");
+            PropertyNamesVent.Add("温度交換効率　微弱(%)", "TempEfficiency_SpWeak");
 
-            PropertyNames2.Add("加湿量　(強)(kg/h)", "Humidification");
-            PropertyNames2.Add("WIN2Kリンク", "Win2kLink"); 
+            PropertyNamesVent.Add("加湿量　(強)(kg/h)", "Humidification");
+            PropertyNamesVent.Add("WIN2Kリンク", "Win2kLink"); 
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace ModelAutoPlacement
         /// <summary>
         /// Maps header text to a property name on VentilationSpec.
         /// </summary>
-        private Dictionary<string, string> PropertyNames2 = new Dictionary<string, string>();
+        private Dictionary<string, string> PropertyNamesVent = new Dictionary<string, string>();
 
        
         // 取得したDataを格納するListオブジェクトを定義
@@ -313,10 +313,10 @@ namespace ModelAutoPlacement
                 // The sheet-name checks below are tested in order. A name containing both 空調 and
                 // 換気 is read as an air-conditioner sheet.
                 ISheet sheet = book?.GetSheetAt(i);
-                // count_nonnow counts rows that produce no record. count_error counts consecutive
+                // count_skipped counts rows that produce no record. count_error counts consecutive
                 // failures. Both restart for each sheet, but the output lists do not.
                 int last_row = sheet.LastRowNum;
-                int count_nonnow = 0;
+                int count_skipped = 0;
                 int count_error = 0;
 
                 // Column index to header text, filled from row 1 of this sheet. Row 0 is never
@@ -330,25 +330,25 @@ namespace ModelAutoPlacement
                     {
                         // airConInfoのインデックスはデータ1行目からスタートとする
                         AirConditionerSpec data_row = new AirConditionerSpec();
-                        // The target index is j - count_nonnow. If a record already exists there,
+                        // The target index is j - count_skipped. If a record already exists there,
                         // from an earlier 空調 sheet, it is reused so this sheet's columns are
                         // merged into it. For example, at j = 2 with rows 0 and 1 counted, the
                         // index is 0.
-                        if (airConInfo.Count > (j - count_nonnow))
+                        if (airConInfo.Count > (j - count_skipped))
                         {
-                            data_row = airConInfo[j - count_nonnow];
+                            data_row = airConInfo[j - count_skipped];
                         }
 
                         IRow row = sheet?.GetRow(j);
-                        // Row 0, the header row and missing rows increase count_nonnow. A missing
+                        // Row 0, the header row and missing rows increase count_skipped. A missing
                         // data row therefore shifts later rows down instead of leaving a gap.
                         if (j == 0)
                         {
-                            count_nonnow++;
+                            count_skipped++;
                         }
                         else if (row == null)
                         {
-                            count_nonnow++;
+                            count_skipped++;
                         }
                         else
                         {
@@ -409,9 +409,9 @@ namespace ModelAutoPlacement
                             {
                                 // Replaces the reused record in place. Otherwise appends, so the
                                 // list stays dense even when the computed index is past its end.
-                                if (airConInfo.Count > (j - count_nonnow))
+                                if (airConInfo.Count > (j - count_skipped))
                                 {
-                                    airConInfo[j - count_nonnow] = data_row;
+                                    airConInfo[j - count_skipped] = data_row;
                                 }
                                 else
                                 {
@@ -420,7 +420,7 @@ namespace ModelAutoPlacement
                             }
                             else
                             {
-                                count_nonnow++;
+                                count_skipped++;
                             }
                         }
                     }
@@ -435,16 +435,16 @@ namespace ModelAutoPlacement
                         // ventInfoのインデックスはデータ1行目からスタートとする
                         VentilationSpec data_row = new VentilationSpec();
                         // As above, row 2 of a second 換気 sheet merges into ventInfo[0].
-                        if (ventInfo.Count > (j - count_nonnow))
+                        if (ventInfo.Count > (j - count_skipped))
                         {
-                            data_row = ventInfo[j - count_nonnow];
+                            data_row = ventInfo[j - count_skipped];
                         }
                         IRow row = sheet?.GetRow(j);
                         // Row 0, the header row and missing rows are counted as in the
                         // air-conditioner branch.
                         if (j <= 1 || row == null)
                         {
-                            count_nonnow++;
+                            count_skipped++;
                         }
                         if (j != 0)
                         {
@@ -464,9 +464,9 @@ namespace ModelAutoPlacement
                                             // Unknown headers are ignored and do not touch
                                             // count_error. Null or missing header entries throw
                                             // and are counted.
-                                            if (PropertyNames2.ContainsKey(data_col[k]))
+                                            if (PropertyNamesVent.ContainsKey(data_col[k]))
                                             {
-                                                data_row.GetType().GetProperty(PropertyNames2[data_col[k]]).SetValue(data_row, col?.ToString());
+                                                data_row.GetType().GetProperty(PropertyNamesVent[data_col[k]]).SetValue(data_row, col?.ToString());
                                                 // データ取得成功
                                                 count_error = 0;
                                             }
@@ -496,9 +496,9 @@ namespace ModelAutoPlacement
                                 {
                                     // Overwrites a record reused from an earlier 換気 sheet.
                                     // Otherwise appends.
-                                    if (ventInfo.Count > (j - count_nonnow))
+                                    if (ventInfo.Count > (j - count_skipped))
                                     {
-                                        ventInfo[j - count_nonnow] = data_row;
+                                        ventInfo[j - count_skipped] = data_row;
                                     }
                                     else
                                     {

@@ -23,7 +23,7 @@ namespace ModelAutoPlacement
         };
 
         // エアコン以外に使うやつの簡素なやつ
-        public Dictionary<string, string> WriteNames4Instance2 = new Dictionary<string, string>
+        public Dictionary<string, string> WriteNames4InstanceVent = new Dictionary<string, string>
         {
             { "Family", "系統"},
         };
@@ -46,7 +46,7 @@ namespace ModelAutoPlacement
             { "Win2kLink", "URL"},
         };
         //換気扇のみで使うやつ
-        public Dictionary<string, string> WriteNames2 = new Dictionary<string, string>()
+        public Dictionary<string, string> WriteNamesVent = new Dictionary<string, string>()
         {
             { "ModelName", "形式"},
             { "Frequency", "周波数"},

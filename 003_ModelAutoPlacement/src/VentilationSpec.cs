@@ -2,7 +2,7 @@ namespace ModelAutoPlacement
 {
     /// <summary>
     /// Holds one ventilation-fan row as raw strings. This class has no Symbol property, so its
-    /// instance values are written through WriteNames4Instance2, which holds only Family.
+    /// instance values are written through WriteNames4InstanceVent, which holds only Family.
     /// </summary>
     public class VentilationSpec
     {
@@ -17,7 +17,7 @@ namespace ModelAutoPlacement
         public string RoomName { set; get; }
         public string GUID { set; get; }
         /// <summary>
-        /// Keys in Utils.WriteNames2 equal these property names ("ModelName", "FanSize_num",
+        /// Keys in Utils.WriteNamesVent equal these property names ("ModelName", "FanSize_num",
         /// "DuctDiameter" and so on). A rename must be mirrored there, or that value will no longer
         /// map to its parameter.
         /// </summary>
@@ -54,7 +54,7 @@ namespace ModelAutoPlacement
         public string FanSize_mm { set; get; }   // モデル選択条件
         public string FanSize_num { set; get; }   // モデル選択条件
         /// <summary>
-        /// Written to the "ダクト径" parameter through WriteNames2.
+        /// Written to the "ダクト径" parameter through WriteNamesVent.
         /// </summary>
         public string DuctDiameter { set; get; }  // 汎用モデルに直接投げるの用
         public string PowerPhase { set; get; }   // 　相　

@@ -51,7 +51,7 @@ namespace Tests
         public static string AddinRoot()
         {
             string root = Dir();
-            string shipped = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../003_ModelAutoPlacement/ModelAutoPlacementTool"));
+            string shipped = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../ModelAutoPlacement/ModelAutoPlacementTool"));
             foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(root, file.Substring(shipped.Length + 1));

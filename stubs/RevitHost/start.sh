@@ -6,13 +6,13 @@ set -e
 root="$(cd "$(dirname "$0")/../.." && pwd)"
 project="$(realpath "${1:-$root/stubs/RevitHost/example.rvt}")"
 cd "$root"
-dotnet build -nologo -v q 003_ModelAutoPlacement/ModelAutoPlacement.csproj
+dotnet build -nologo -v q ModelAutoPlacement/ModelAutoPlacement.csproj
 dotnet build -nologo -v q stubs/RevitHost/RevitHost.csproj
 addins="${XDG_CONFIG_HOME:-$HOME/.config}/Autodesk/Revit/Addins/2023"
 data="${ROOT_FOLDER:-$HOME/ModelAutoPlacementTool}"
 mkdir -p "$addins"
-[ -d "$data" ] || cp -r 003_ModelAutoPlacement/ModelAutoPlacementTool "$data"
-out=003_ModelAutoPlacement/bin/Debug/net48
+[ -d "$data" ] || cp -r ModelAutoPlacement/ModelAutoPlacementTool "$data"
+out=ModelAutoPlacement/bin/Debug/net48
 cp "$out"/*.dll "$out"/ModelAutoPlacement.addin "$addins"/
 rm -f "$addins"/RevitAPI.dll
 sed "s#C:\\\\ModelAutoPlacementTool#$data#" "$out"/ModelAutoPlacementTool.config > "$addins"/ModelAutoPlacementTool.config

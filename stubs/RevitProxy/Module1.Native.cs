@@ -1,5 +1,5 @@
 // Stand-in of the host's native functions that Module1 calls unqualified, as a piece of the partial
-// class Module1 compiled into 002_part's assembly. Native objects here are blocks from
+// class Module1 compiled into Part's assembly. Native objects here are blocks from
 // Marshal.AllocHGlobal with nothing inside to tear down, so the destructors do nothing and the
 // free functions hand the block back.
 using System;
